@@ -2,7 +2,7 @@ using System;
 
 namespace com.mivenia.resource
 {
-	public enum ISOCode { en, de, es, fr, it };
+	public enum ISOCode { en, de, es, fr, it, EN = en, DE = de, ES = es, FR = fr, IT = it };
 
 	/// <summary>
 	/// Setting Language switches which embedded label table later GetLabel calls read.

@@ -155,9 +155,9 @@ namespace EXIFLib
             get
             {
                 DateTime retVal = _dateTimeOriginal;
-                retVal = retVal.AddHours(Einstellungen.Instanz.IncrementHours);
-                retVal = retVal.AddMinutes(Einstellungen.Instanz.IncrementMinutes);
-                retVal = retVal.AddSeconds(Einstellungen.Instanz.IncrementSeconds);
+                retVal = retVal.AddHours(velbeRex.Einstellungen.Instanz.IncrementHours);
+                retVal = retVal.AddMinutes(velbeRex.Einstellungen.Instanz.IncrementMinutes);
+                retVal = retVal.AddSeconds(velbeRex.Einstellungen.Instanz.IncrementSeconds);
                 return retVal;
             }
         }

@@ -11,7 +11,6 @@ using Atalasoft.Imaging.Drawing;
 using Atalasoft.Imaging.WinControls;
 using Atalasoft.Shared;
 
-using App_Settings;
 using com.mivenia.resource;
 using System.ComponentModel;
 using Coordinates;

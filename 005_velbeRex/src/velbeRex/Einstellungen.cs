@@ -1,7 +1,7 @@
 using System;
 using System.Configuration;
 using System.Globalization;
-using Resource;
+using com.mivenia.resource;
 
 namespace velbeRex {
   public class Einstellungen {
@@ -100,7 +100,7 @@ namespace velbeRex {
 		    if (!code.Equals("en") && !code.Equals("de") && !code.Equals("fr") && !code.Equals("it") && !code.Equals("es")) {
 			    code = CultureInfo.CurrentCulture.Name;
 		    }
-		    _ResourceManager.Language = global::Einstellungen.Converter.String2IsoCode(code);
+		    _ResourceManager.Language = Converter.String2ISOCode(code);
 	    }
 	    catch (Exception) {
 		    _ResourceManager.Language = com.mivenia.resource.ISOCode.DE;

@@ -1,6 +1,5 @@
 #region Using Directives
 
-using com.mivenia.logging;
 using com.mivenia.resource;
 using System;
 using System.Collections.Generic;
@@ -12,15 +11,6 @@ using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Windows.Forms;
 using Atalasoft.Imaging;
-using MapControl;
-using MapControl.Globals;
-using MapControl.Overlays;
-using MapControl.Placemarks;
-using MapControl.Projections;
-using MapControl.Tiles;
-using MapControl.Tracks;
-using MapControl.Controls;
-using MapControl.Types;
 
 #endregion Using Directives
 

@@ -6,13 +6,9 @@ using System.Resources;
 using System.ComponentModel;
 using System.Drawing;
 
-using NsEXIFLib;
-using NsCoordinatesCalc;
+using EXIFLib;
 using System.Threading;
-using NsTagFile;
-using ABI.StationAndOrbitAPI;
 using Atalasoft.Imaging.WinControls;
-using NsGpxInterface;
 using Atalasoft.Imaging;
 
 namespace velbeRex

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Net;
 using System.Windows.Forms;
 using System.IO;
-using Resource;
+using com.mivenia.resource;
 using Atalasoft.Imaging;
 using Atalasoft.Imaging.Metadata;
 using Atalasoft.Imaging.Codec;
