@@ -17,6 +17,7 @@ namespace velbeRex {
     private int _nUnschaerfe = 30;
     private int _nKatentyp = 2;
     private int _nStepDistance = 50;
+    private string _sGeoNamesService = "http://ws.geonames.org/findNearbyPlaceName";
 
     private int _nIncrementHours;
     private int _nIncrementMinutes;
@@ -63,6 +64,15 @@ namespace velbeRex {
     public int Schrittweite {
       get {
         return _nStepDistance;
+      }
+    }
+
+    /// <summary>
+    /// Address of the findNearbyPlaceName service; the public service when the setting is absent.
+    /// </summary>
+    public string GeoNamesService {
+      get {
+        return _sGeoNamesService;
       }
     }
 
@@ -149,6 +159,11 @@ namespace velbeRex {
         if (_nStepDistance < 1 || _nStepDistance > 5000) {
           _nStepDistance = 50;
         }
+      }
+      catch (Exception) {
+      }
+      try {
+        _sGeoNamesService = (string)reader.GetValue("GeoNamesService", typeof(string));
       }
       catch (Exception) {
       }

@@ -570,7 +570,6 @@ namespace velbeRex
             _geoNamesService.RunWorkerAsync();
         }
 
-        private delegate void UpdateGeonamesFortschrittsmelder_Delegate(int process);
 
 
         /// <summary>
@@ -702,7 +701,6 @@ namespace velbeRex
             }
         }
 
-        private delegate void InsertBilderGridTSDelegate(DataGridViewRow row, Boolean bVorhanden);
         private void GridBilderEditieren_ThreadSafe(DataGridViewRow row, Boolean bVorhanden)
         {
             if (_gridBilder.InvokeRequired)
@@ -758,7 +756,6 @@ namespace velbeRex
                 }
             }
         }
-        private delegate void InsertKoordinatenGridTSDelegate(DataGridViewRow row, string IndividualOrt, string GeoOrt, Boolean bVorhanden);
         /// <summary>
         /// A null place name leaves that cell unchanged, while an empty string clears it.
         /// </summary>
@@ -785,7 +782,6 @@ namespace velbeRex
             }
         }
 
-        private delegate void GridKoordinatenOrtLoeschen_Delegate(DataGridViewRow row);
         private void GridKoordinatenOrtLoeschen_ThreadSafe(DataGridViewRow row)
         {
             if (_gridCoordinates.InvokeRequired)

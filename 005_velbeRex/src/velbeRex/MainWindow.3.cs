@@ -15,34 +15,7 @@ namespace velbeRex
 {
     public partial class MainWindow : Form
     {
-        // Struktur für das Datengrid mit den Koordinaten
-        class RowCoords
-        {
-            /// <summary>
-            /// The row is built detached from the grid and added later on the UI thread.
-            /// </summary>
-            public DataGridViewRow Row;
-            // Formatierung der Koordinaten auf 10 Stellen nach dem Komma
-            DataGridViewCellStyle style = new DataGridViewCellStyle();
-            public RowCoords(string index, string dateTime, string latitude, string longitude, string spezialcoord, string poi, string used)
-            {
-                // The cells are addressed by column name, so CreateCells must receive the
-                // coordinate grid's column layout in this order: index, time, latitude, longitude,
-                // special coordinate, place, used.
-                Row = new DataGridViewRow();
-                // "n10" shows latitude and longitude with ten decimal places.
-                style.Format = "n10";
-                Row.CreateCells(null, index, dateTime, latitude, longitude, spezialcoord, poi, used);
-
-                Row.Cells["latitude"].Style = style;
-                Row.Cells["longitude"].Style = style;
-            }
-        }
         #region Hilfsmethoden für schlanke Threadübergabe
-        delegate void StoreImage_Delegate(string ImageFile, int Position, string date);
-
-        delegate void InsertRowIntoCoordGridDelegate(RowCoords row);
-
         /* einlesen der Bilder */
         // persistieren eines Pfades mit fortschreiben nach den hintersten datengrid
         private bool BildverzeichnisLesenStep(string file, int position, string DateString)
@@ -1129,6 +1102,14 @@ namespace velbeRex
                 _statusBarLabelAnzahlOrte.Text = _countOrte.ToString() + " " + ResMgr.GetLabel("orte");
             else
                 _statusBarLabelAnzahlOrte.Text = "";
+            // The jobs that need images, coordinates or places are offered once these exist.
+            _mnuBearbeitenBildlisteLeeren.Enabled = _countImages > 0;
+            _mnuBearbeiteneXIFUndIPTCSchreiben.Enabled = _countImages > 0 && _countCoordinates > 0;
+            _mnuBearbeitenbilderUndKoordinatenSynchronisieren.Enabled = _countImages > 0 && _countCoordinates > 0;
+            _mnuAnsichtNurKoordinatenMitBildern.Enabled = _countImages > 0 && _countCoordinates > 0;
+            _mnuAnsichtNurBilderMitKoordinaten.Enabled = _countImages > 0 && _countCoordinates > 0;
+            _mnuAnsichtzeigeTrack.Enabled = _countCoordinates > 0;
+            _mnuDateiOrtsdefinitionSpeichernUnter.Enabled = _countOrte > 0;
         }
         #endregion
 

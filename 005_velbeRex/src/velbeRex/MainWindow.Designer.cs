@@ -1328,7 +1328,7 @@ namespace velbeRex
             this._mnuHilfeInhalt.Name = "_mnuHilfeInhalt";
             this._mnuHilfeInhalt.Size = new Size(153, 22);
             this._mnuHilfeInhalt.Text = "Inhalt...";
-            this._mnuHilfeInhalt.Click += new EventHandler(this._mnuHilfeSuchen_Click);
+            this._mnuHilfeInhalt.Click += new EventHandler(this._mnuHilfeInhalt_Click);
             // 
             // _mnuHilfeSuchen
             // 

@@ -369,7 +369,7 @@ namespace velbeRex
             {
                 HttpWebResponse WebResp = null;
                 // URL für Aufrag erstellen 
-                Uri uriService = new Uri("http://ws.geonames.org/findNearbyPlaceName?lat=" + center.LatitudeAsString + "&lng=" + center.LongitudeAsString);
+                Uri uriService = new Uri(Einstellungen.Instanz.GeoNamesService + "?lat=" + center.LatitudeAsString + "&lng=" + center.LongitudeAsString);
                 try
                 {
                     // Request erstellen und auf Antwort warten
@@ -536,7 +536,7 @@ namespace velbeRex
                     }
                     // The viewer image is turned according to the EXIF rotation. This must happen
                     // after the image is loaded into the viewer.
-                    if (exifData.Drehung != EXIFData.RotateDirection.None)
+                    if (exifData.Drehung != EXIFData.RotateDirection.Keine)
                     {
                         if (exifData.Drehung == EXIFData.RotateDirection.Links)
                         {
@@ -871,8 +871,6 @@ namespace velbeRex
             Attach_ThumbviewSelectedIndexChange();
         }
 
-        private delegate void AddThumbThreadSafe_Delegate(string pfad, string caption);
-        
         private void AddThumbThreadSafe(string pfad, string caption)
         {
             // AddFileToImageGrid may be reached from a worker thread. The thumbnail control may
