@@ -167,23 +167,11 @@ namespace Coordinates {
                     double latDeg = Math.Truncate(latAbs/3600.0);	// Abgerundeter Breitengrad
                     double latMin = (latAbs - latDeg*3600.0)/60.0;
 
-                    string sTheMiddle;
-                    if (latMin < 10.0) {
-                        // Minutes are padded to two digits so degrees and minutes join as DDMM;
-                        // the Split(',') expects a comma decimal separator, and any failure ends
-                        // in "??".
-                        sTheMiddle = "0" + latMin.ToString().Split(',')[0];
-                    }
-                    else {
-                        sTheMiddle = latMin.ToString().Split(',')[0];
-                    }
-                    // Split(',')[1] throws when the minutes have no fractional part or the culture
-                    // uses a point, which sends the getter to "??".
-                    string sTheRest = latMin.ToString().Split(',')[1];
-
-                    string sBreitengrad = latDeg.ToString().Split(',')[0] +
-                        sTheMiddle + "," + sTheRest;
-                    return sBreitengrad.Replace(',', '.');
+                    // Degrees and minutes are padded to two digits each so they join as DDMM.mmmm,
+                    // always with a point as decimal separator, whatever the culture.
+                    string sBreitengrad = latDeg.ToString("00", CultureInfo.InvariantCulture) +
+                        latMin.ToString("00.0#########", CultureInfo.InvariantCulture);
+                    return sBreitengrad;
                 }
                 catch (Exception) {
                     return "??";
@@ -202,14 +190,11 @@ namespace Coordinates {
                     double lonDeg = Math.Truncate(lonAbs/3600.0);	// Abgerundeter ganzzahliger Laengengrad
                     double lonMin = (lonAbs - lonDeg*3600.0)/60.0;  // restliche Bogenminuten
 
-                    string sZeD = lonMin.ToString().Split(',')[0];
-                    string sZeR = lonMin.ToString().Split(',')[1];
-
-                    // Longitude is written as "0" plus degrees plus minutes, giving a DDDMM form
-                    // only for two-digit degrees.
-                    string sLaengengrad = "0" + lonDeg.ToString().Split(',')[0] +
-                        sZeD  + "." + sZeR;
-                    return sLaengengrad.Replace(',', '.');
+                    // Degrees padded to three and minutes to two digits give DDDMM.mmmm, always with
+                    // a point as decimal separator, whatever the culture.
+                    string sLaengengrad = lonDeg.ToString("000", CultureInfo.InvariantCulture) +
+                        lonMin.ToString("00.0#########", CultureInfo.InvariantCulture);
+                    return sLaengengrad;
                 }
                 catch (Exception) {
                     return "??";

@@ -459,13 +459,14 @@ namespace velbeRex
 
         public Boolean RenameOrt(string AlterName, string NeuerName)
         {
-            // Only the dictionary key changes; the entry in _lstOrte stays the same object.
+            // The entry in _lstOrte stays the same object and takes the new name with the key.
             if(!AlterName.Equals(NeuerName) && 
             _mapOrt2Name.ContainsKey(AlterName) && !_mapOrt2Name.ContainsKey(NeuerName) )
             {
                 Ortsdefinition ort = this._mapOrt2Name[AlterName];
                 this._mapOrt2Name.Remove(AlterName);
                 this._mapOrt2Name[NeuerName] = ort;
+                ort.Name = NeuerName;
                 return true;
             }
             

@@ -402,7 +402,7 @@ namespace velbeRex
                 
                 string mapPath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
                 // Written next to the executable and overwritten on each call.
-                mapPath = mapPath + "\\map.html";
+                mapPath = Path.Combine(mapPath, "map.html");
                 using (StreamWriter sw = new StreamWriter(mapPath))
                 {
                     

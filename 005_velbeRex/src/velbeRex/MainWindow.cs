@@ -466,14 +466,13 @@ namespace velbeRex
                         dlgOrte = new DlgOrtsangaben();
                     }
 
-                    // Both branches add the new place to the grid and to the data manager, then
-                    // refresh the coordinates and the map.
-                    if (dlgOrte.ShowDialog() == DialogResult.OK)
+                    // Both branches add a new place to the data manager and then to the grid, then
+                    // refresh the coordinates and the map; a name that exists already adds nothing.
+                    if (dlgOrte.ShowDialog() == DialogResult.OK && _dataManager.AddOrt(new Ortsdefinition(dlgOrte.Ort, dlgOrte.UmkreisAsdouble, dlgOrte.Zentrum)))
                     {
                         string[] o = { dlgOrte.Ort, dlgOrte.Laengengrad, dlgOrte.Breitengrad, dlgOrte.Umkreis };
                         DataGridViewRowCollection rows = _gridOrte.Rows;
                         rows.Add(o);
-                        _dataManager.AddOrt(new Ortsdefinition(dlgOrte.Ort, dlgOrte.UmkreisAsdouble, dlgOrte.Zentrum));
                         KoordinatenOrteAbgleich();
                         ShowCurrentPosition(true);
                         this.Dirty = true;
@@ -483,12 +482,11 @@ namespace velbeRex
             else
             {
                 DlgOrtsangaben dlgOrte = new DlgOrtsangaben();
-                if (dlgOrte.ShowDialog() == DialogResult.OK)
+                if (dlgOrte.ShowDialog() == DialogResult.OK && _dataManager.AddOrt(new Ortsdefinition(dlgOrte.Ort, dlgOrte.UmkreisAsdouble, dlgOrte.Zentrum)))
                 {
                     string[] o = { dlgOrte.Ort, dlgOrte.Laengengrad, dlgOrte.Breitengrad, dlgOrte.Umkreis };
                     DataGridViewRowCollection rows = _gridOrte.Rows;
                     rows.Add(o);
-                    _dataManager.AddOrt(new Ortsdefinition(dlgOrte.Ort, dlgOrte.UmkreisAsdouble, dlgOrte.Zentrum));
                     KoordinatenOrteAbgleich();
                     ShowCurrentPosition(true);
                     this.Dirty = true;
