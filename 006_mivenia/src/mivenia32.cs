@@ -179,16 +179,12 @@ namespace mivenia
                 {
                     // The native return code is not checked; only the count is reported.
                     nError = getCountMarked(ref nCount);
+                    sCount = nCount.ToString();
                 }
                 catch (Exception)
                 {
+                    // a failed call (missing DLL or entry point) reports "??"
                     sCount = "??";
-                }
-                finally
-                {
-                    // The finally block always runs, so this overwrites the "??" set in the catch;
-                    // a failed call yields the count as it stood, usually "0".
-                    sCount = nCount.ToString();
                 }
                 return sCount;
             }

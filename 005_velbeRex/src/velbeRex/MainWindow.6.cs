@@ -192,6 +192,11 @@ namespace velbeRex
         private ContextMenuStrip ctxMnuKarte;
         private ToolStripMenuItem ortDefinierenToolStripMenuItem2;
         private ToolStripMenuItem ortBearbeitenToolStripMenuItem1;
+        private ToolStripMenuItem koordinateVervielfältigenToolStripMenuItem;
+        private ToolStripMenuItem ortLöschenToolStripMenuItem1;
+        private ToolStripMenuItem ortLöschenToolStripMenuItem2;
+        private ToolStripMenuItem bildLöschenToolStripMenuItem;
+        private ToolStripMenuItem gPSDatenÜbertragenToolStripMenuItem;
 
         #endregion
 
@@ -538,10 +543,8 @@ namespace velbeRex
         {
             if (index < 0 || index >= _thumbView.Items.Count)
                 return;
-            Detach_ThumbviewSelectedIndexChange();
             _thumbView.Items[index].Selected = select;
             _thumbView.EnsureVisible(index);
-            Attach_ThumbviewSelectedIndexChange();
         }
 
         private void _thumbView_SelectedIndexChanged(object sender, EventArgs e)

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -525,8 +526,8 @@ namespace com.mivenia.metadata
                             // 31' 12.34\"" gives the parts "52", "deg", "31'" and "12.34\"", read
                             // as {52, 31, 12.34} after the last character of the third and fourth
                             // parts is dropped. Any other layout throws, which is logged, and null
-                            // is returned.
-                            double[] result = { double.Parse(values[0]), double.Parse(values[2].Remove((values[2].Length - 1))), double.Parse(values[3].Remove((values[3].Length - 1))) };
+                            // is returned. The tool writes a decimal point whatever the user's culture.
+                            double[] result = { double.Parse(values[0], CultureInfo.InvariantCulture), double.Parse(values[2].Remove((values[2].Length - 1)), CultureInfo.InvariantCulture), double.Parse(values[3].Remove((values[3].Length - 1)), CultureInfo.InvariantCulture) };
                             return result;
                         }
                         catch (Exception e)
@@ -570,7 +571,7 @@ namespace com.mivenia.metadata
                             var values = latTag.Split(' ');
                             // Same layout and parsing rules as GPSLatitude: degrees, a unit word,
                             // minutes and seconds, each with a trailing mark.
-                            double[] result = { double.Parse(values[0]), double.Parse(values[2].Remove((values[2].Length - 1))), double.Parse(values[3].Remove((values[3].Length - 1))) };
+                            double[] result = { double.Parse(values[0], CultureInfo.InvariantCulture), double.Parse(values[2].Remove((values[2].Length - 1)), CultureInfo.InvariantCulture), double.Parse(values[3].Remove((values[3].Length - 1)), CultureInfo.InvariantCulture) };
                             return result;
                         }
                         catch (Exception e)

@@ -82,8 +82,8 @@ namespace com.mivenia.framework.common.logging
         }
 
         /// <summary>
-        /// These fields hold the last caller found. They are shared between the lookup and the
-        /// LoggingEvent.Created callback, so a lookup must happen right before each _log call.
+        /// These fields hold the last caller found. Schreibe puts them on the entry, so a lookup
+        /// must happen right before each Schreibe call.
         /// </summary>
         private string _className = Na;
         private string _fileName = Na;
@@ -100,22 +100,27 @@ namespace com.mivenia.framework.common.logging
         public Logger(log4net.ILog logger)
         {
             _log = logger;
-            // Subscribes to a static event, so the logger stays reachable until Dispose
-            // unsubscribes it.
-            LoggingEvent.Created += LoggingEventCreated;
         }
 
         /// <summary>
-        /// LoggingEvent.Created is raised for every logger's events. Only events from this
-        /// wrapper's own log4net logger get the stored location and the current indentation.
+        /// Writes one entry through this wrapper's log4net logger with the stored location and
+        /// the current indentation (event property "indentation").
         /// </summary>
-        private void LoggingEventCreated(ISetLocationInformation iSetter)
+        private void Schreibe(Level level, object message, Exception exception)
         {
-            if (_log.Logger.Name.Equals(iSetter.LoggerName))
+            var data = new LoggingEventData
             {
-                iSetter.LocationInformation = new LocationInfo(_className, _methodName, _fileName, _lineNumber);
-                iSetter.Indentation = LogManager.Indentation;
-            }
+                LoggerName = _log.Logger.Name,
+                Level = level,
+                Message = message?.ToString(),
+                ExceptionString = exception?.ToString(),
+                TimeStampUtc = DateTime.UtcNow,
+                LocationInfo = new LocationInfo(_className, _methodName, _fileName, _lineNumber),
+                Properties = new log4net.Util.PropertiesDictionary()
+            };
+            data.Properties["indentation"] = LogManager.Indentation;
+            // FixFlags.None lets log4net fill the thread, user and domain itself.
+            _log.Logger.Log(new LoggingEvent(typeof(Logger), _log.Logger.Repository, data, FixFlags.None));
         }
 
         /// <summary>
@@ -168,7 +173,7 @@ namespace com.mivenia.framework.common.logging
             // Tracing needs both the LogManager trace switch and debug level. The message is
             // dropped when no caller frame outside the tracer machinery is found.
             if (IsTraceEnabled && IsDebugEnabled && GetCallerLocation(LocalMethodTrace, LocalMethodCtor, LocalMethodDispose, LocalMethodGettracer))
-                _log.Debug(traceSign);
+                Schreibe(Level.Debug, traceSign, null);
         }
 
         /// <summary>
@@ -178,10 +183,9 @@ namespace com.mivenia.framework.common.logging
         {
             if (IsDebugEnabled)
             {
-                // The location must be captured before _log.Debug, because the Created callback
-                // reads it while the event is being built.
+                // The location must be captured before Schreibe, which puts it on the entry.
                 GetCallerLocation(LocalMethodDebug);
-                _log.Debug(message);
+                Schreibe(Level.Debug, message, null);
             }
         }
 
@@ -193,7 +197,7 @@ namespace com.mivenia.framework.common.logging
             if (IsDebugEnabled)
             {
                 GetCallerLocation(LocalMethodDebug);
-                _log.Debug(message, exception);
+                Schreibe(Level.Debug, message, exception);
             }
         }
         /// <summary>
@@ -204,7 +208,7 @@ namespace com.mivenia.framework.common.logging
             if (IsDebugEnabled)
             {
                 GetCallerLocation(LocalMethodDebug);
-                _log.DebugFormat(format, arg0);
+                Schreibe(Level.Debug, string.Format(CultureInfo.InvariantCulture, format, arg0), null);
             }
         }
 
@@ -216,7 +220,7 @@ namespace com.mivenia.framework.common.logging
             if (IsDebugEnabled)
             {
                 GetCallerLocation(LocalMethodDebug);
-                _log.DebugFormat(format, arg0, arg1);
+                Schreibe(Level.Debug, string.Format(CultureInfo.InvariantCulture, format, arg0, arg1), null);
             }
         }
         /// <summary>
@@ -227,7 +231,7 @@ namespace com.mivenia.framework.common.logging
             if (IsDebugEnabled)
             {
                 GetCallerLocation(LocalMethodDebug);
-                _log.DebugFormat(format, arg0, arg1, arg2);
+                Schreibe(Level.Debug, string.Format(CultureInfo.InvariantCulture, format, arg0, arg1, arg2), null);
             }
         }
         /// <summary>
@@ -238,7 +242,7 @@ namespace com.mivenia.framework.common.logging
             if (IsErrorEnabled)
             {
                 GetCallerLocation(LocalMethodError);
-                _log.Error(message);
+                Schreibe(Level.Error, message, null);
                 // The error count is only incremented when the error level is enabled, so disabled
                 // levels leave the counters unchanged.
                 LogManager.AddError();
@@ -252,7 +256,7 @@ namespace com.mivenia.framework.common.logging
             if (IsErrorEnabled)
             {
                 GetCallerLocation(LocalMethodError);
-                _log.Error(message, exception);
+                Schreibe(Level.Error, message, exception);
                 LogManager.AddError();
             }
         }
@@ -264,7 +268,7 @@ namespace com.mivenia.framework.common.logging
             if (IsErrorEnabled)
             {
                 GetCallerLocation(LocalMethodError);
-                _log.ErrorFormat(format, arg0);
+                Schreibe(Level.Error, string.Format(CultureInfo.InvariantCulture, format, arg0), null);
                 LogManager.AddError();
             }
         }
@@ -277,7 +281,7 @@ namespace com.mivenia.framework.common.logging
             if (IsErrorEnabled)
             {
                 GetCallerLocation(LocalMethodError);
-                _log.ErrorFormat(format, arg0, arg1);
+                Schreibe(Level.Error, string.Format(CultureInfo.InvariantCulture, format, arg0, arg1), null);
                 LogManager.AddError();
             }
         }
@@ -290,7 +294,7 @@ namespace com.mivenia.framework.common.logging
             if (IsErrorEnabled)
             {
                 GetCallerLocation(LocalMethodError);
-                _log.ErrorFormat(format, arg0, arg1, arg2);
+                Schreibe(Level.Error, string.Format(CultureInfo.InvariantCulture, format, arg0, arg1, arg2), null);
                 LogManager.AddError();
             }
         }
@@ -302,7 +306,7 @@ namespace com.mivenia.framework.common.logging
             if (IsFatalEnabled)
             {
                 GetCallerLocation(LocalMethodFatal);
-                _log.Fatal(message);
+                Schreibe(Level.Fatal, message, null);
                 // Fatal entries are counted as errors; there is no separate fatal counter.
                 LogManager.AddError();
             }
@@ -316,7 +320,7 @@ namespace com.mivenia.framework.common.logging
             if (IsFatalEnabled)
             {
                 GetCallerLocation(LocalMethodFatal);
-                _log.Fatal(message, exception);
+                Schreibe(Level.Fatal, message, exception);
                 LogManager.AddError();
             }
         }
@@ -328,7 +332,7 @@ namespace com.mivenia.framework.common.logging
             if (IsFatalEnabled)
             {
                 GetCallerLocation(LocalMethodFatal);
-                _log.FatalFormat(format, arg0);
+                Schreibe(Level.Fatal, string.Format(CultureInfo.InvariantCulture, format, arg0), null);
                 LogManager.AddError();
             }
         }
@@ -340,7 +344,7 @@ namespace com.mivenia.framework.common.logging
             if (IsFatalEnabled)
             {
                 GetCallerLocation(LocalMethodFatal);
-                _log.FatalFormat(format, arg0, arg1);
+                Schreibe(Level.Fatal, string.Format(CultureInfo.InvariantCulture, format, arg0, arg1), null);
                 LogManager.AddError();
             }
         }
@@ -352,7 +356,7 @@ namespace com.mivenia.framework.common.logging
             if (IsFatalEnabled)
             {
                 GetCallerLocation(LocalMethodFatal);
-                _log.FatalFormat(format, arg0, arg1, arg2);
+                Schreibe(Level.Fatal, string.Format(CultureInfo.InvariantCulture, format, arg0, arg1, arg2), null);
                 LogManager.AddError();
             }
         }
@@ -364,7 +368,7 @@ namespace com.mivenia.framework.common.logging
             if (IsInfoEnabled)
             {
                 GetCallerLocation(LocalMethodInfo);
-                _log.Info(message);
+                Schreibe(Level.Info, message, null);
                 LogManager.AddInfo();
             }
         }
@@ -376,7 +380,7 @@ namespace com.mivenia.framework.common.logging
             if (IsInfoEnabled)
             {
                 GetCallerLocation(LocalMethodInfo);
-                _log.Info(message, exception);
+                Schreibe(Level.Info, message, exception);
                 LogManager.AddInfo();
             }
         }
@@ -388,7 +392,7 @@ namespace com.mivenia.framework.common.logging
             if (IsInfoEnabled)
             {
                 GetCallerLocation(LocalMethodInfo);
-                _log.InfoFormat(format, arg0);
+                Schreibe(Level.Info, string.Format(CultureInfo.InvariantCulture, format, arg0), null);
                 LogManager.AddInfo();
             }
         }
@@ -400,7 +404,7 @@ namespace com.mivenia.framework.common.logging
             if (IsInfoEnabled)
             {
                 GetCallerLocation(LocalMethodInfo);
-                _log.InfoFormat(format, arg0, arg1);
+                Schreibe(Level.Info, string.Format(CultureInfo.InvariantCulture, format, arg0, arg1), null);
                 LogManager.AddInfo();
             }
         }
@@ -413,7 +417,7 @@ namespace com.mivenia.framework.common.logging
             if (IsInfoEnabled)
             {
                 GetCallerLocation(LocalMethodInfo);
-                _log.InfoFormat(format, arg0, arg1, arg2);
+                Schreibe(Level.Info, string.Format(CultureInfo.InvariantCulture, format, arg0, arg1, arg2), null);
                 LogManager.AddInfo();
             }
         }
@@ -425,7 +429,7 @@ namespace com.mivenia.framework.common.logging
             if (IsWarnEnabled)
             {
                 GetCallerLocation(LocalMethodWarn);
-                _log.Warn(message);
+                Schreibe(Level.Warn, message, null);
                 LogManager.AddWarning();
             }
         }
@@ -437,7 +441,7 @@ namespace com.mivenia.framework.common.logging
             if (IsWarnEnabled)
             {
                 GetCallerLocation(LocalMethodWarn);
-                _log.Warn(message, exception);
+                Schreibe(Level.Warn, message, exception);
                 LogManager.AddWarning();
             }
         }
@@ -449,7 +453,7 @@ namespace com.mivenia.framework.common.logging
             if (IsWarnEnabled)
             {
                 GetCallerLocation(LocalMethodWarn);
-                _log.WarnFormat(format, arg0);
+                Schreibe(Level.Warn, string.Format(CultureInfo.InvariantCulture, format, arg0), null);
                 LogManager.AddWarning();
             }
         }
@@ -461,7 +465,7 @@ namespace com.mivenia.framework.common.logging
             if (IsWarnEnabled)
             {
                 GetCallerLocation(LocalMethodWarn);
-                _log.WarnFormat(format, arg0, arg1);
+                Schreibe(Level.Warn, string.Format(CultureInfo.InvariantCulture, format, arg0, arg1), null);
                 LogManager.AddWarning();
             }
         }
@@ -473,7 +477,7 @@ namespace com.mivenia.framework.common.logging
             if (IsWarnEnabled)
             {
                 GetCallerLocation(LocalMethodWarn);
-                _log.WarnFormat(format, arg0, arg1, arg2);
+                Schreibe(Level.Warn, string.Format(CultureInfo.InvariantCulture, format, arg0, arg1, arg2), null);
                 LogManager.AddWarning();
             }
         }
@@ -481,12 +485,10 @@ namespace com.mivenia.framework.common.logging
         #endregion
 
         /// <summary>
-        /// Must be called to detach from the static event; otherwise the callback keeps firing for
-        /// this instance.
+        /// Nothing to release: the wrapper holds no subscription.
         /// </summary>
         public void Dispose()
         {
-              LoggingEvent.Created -= LoggingEventCreated;
         }
     }
 }
