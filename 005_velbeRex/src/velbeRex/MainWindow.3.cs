@@ -987,6 +987,7 @@ namespace velbeRex
                         // The grid is cleared and filled only with matching images;
                         // position-change events stay off while the filter is active.
                         _gridBilder.Rows.Clear();
+                        _thumbView.Items.Clear();
                         var list = _dataManager.SetzeOrtFilter(ret);
                         bool bFound = false;
                         while (list.MoveNext())
@@ -1040,6 +1041,7 @@ namespace velbeRex
                     DetachPositionChangedEvent();
                     _bFilter = true;
                     _gridBilder.Rows.Clear();
+                    _thumbView.Items.Clear();
                     var list = _dataManager.SetzeDatumFilter(select.Auswahl);
                     bool bFound = false;
                     while (list.MoveNext())

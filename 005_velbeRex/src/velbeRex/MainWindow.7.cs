@@ -211,6 +211,7 @@ namespace velbeRex
         private void _mnuAnsichtNurBilderMitKoordinaten_Click(object sender, EventArgs e)
         {
             _gridBilder.Rows.Clear();
+            _thumbView.Items.Clear();
             if (_dataManager.FilterNurBilderMitKoordinaten)
             {
                 _bFilter = false;

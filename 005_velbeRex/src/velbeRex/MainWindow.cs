@@ -832,6 +832,7 @@ namespace velbeRex
         private void ShowAllImages()
         {
             _gridBilder.Rows.Clear();
+            _thumbView.Items.Clear();
             // The filter only needs to be removed and the grid refilled when a filter is on.
             // Otherwise the grid stays empty until ShowFirst.
             if (_mnuAnsichtbilderZuOrt.Checked || _mnuAnsichtbilderZuDatum.Checked)
