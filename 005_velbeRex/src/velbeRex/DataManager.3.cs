@@ -86,10 +86,10 @@ namespace velbeRex
             DateTime date = dateIn;
             DateTime dateNew = date;
             // This is a half-window in seconds. With 30: 30/2 = 15, 15 % 2 = 1, and (30 - 1) / 2 =
-            // 14. The loop tries the exact time first, then -14 s up to +12 s, and the first hit
-            // wins.
+            // 14. The loop tries the exact time first, then -1 s, +1 s, -2 s, ... out to -14 s
+            // and +13 s, so the nearest point in the window wins.
             int nRandWert = (_unschaerfeSekunden - (_unschaerfeSekunden / 2) % 2) / 2;
-            for (int n = -nRandWert; n < nRandWert; n++)
+            for (int n = 1; n <= 2 * nRandWert; n++)
             {
                 // The lookup uses DateTime.ToString(), which follows the current culture, so it
                 // must match the format of the date strings passed to AddCoordinate.
@@ -107,7 +107,7 @@ namespace velbeRex
                 }
                 // The offset applies to the original time, not cumulatively; the first iteration
                 // therefore tests the unshifted time.
-                dateNew = date.AddSeconds(n);
+                dateNew = date.AddSeconds(n % 2 == 1 ? -(n + 1) / 2 : n / 2);
             }
 
 

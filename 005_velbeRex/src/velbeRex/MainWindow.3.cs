@@ -590,7 +590,7 @@ namespace velbeRex
                     }
                     else
                     {
-                        iIndexAlt = _dataManager.ActiveIndexImages;
+                        iIndexAlt = _dataManager.ActiveIndexImages + 1;
                         // Without a filter the typed number is converted to the manager's
                         // zero-based image index; an invalid index restores the old value.
                         iIndexNeu = Convert.ToInt32(_toolBartextBoxAktuellerIndex.Text) - 1;
@@ -772,7 +772,8 @@ namespace velbeRex
                     // Zeile zerlegen
                     string[] split = line.Split('|');
                     // und als Tadellieferung ins ds Grid stellen
-                    if (_dataManager.AddOrt(new Ortsdefinition(split[0], split[1], split[2], split[3])))
+                    // (a line without the four fields is skipped)
+                    if (split.Length == 4 && _dataManager.AddOrt(new Ortsdefinition(split[0], split[1], split[2], split[3])))
                     {
                         _gridOrte.Rows.Add(split);
                         Ortsdefinition ret;
@@ -873,8 +874,9 @@ namespace velbeRex
                 Ortsdefinition ret;
                 if (_dataManager.GetOrt(name, out ret))
                 {
-                    ret.Zentrum.Latitude = Util.String2Double(orte.Breitengrad);
-                    ret.Zentrum.Longitude = Util.String2Double(orte.Laengengrad);
+                    // A new centre object: the old one may be a coordinate of the list (ReadOrtsdefinitionsFile
+                    // adds it), which must keep its position and key.
+                    ret.Zentrum = new Coordinates.Coordinate(Util.String2Double(orte.Breitengrad), Util.String2Double(orte.Laengengrad));
                     ret.Umkreis = orte.UmkreisAsdouble;
                     _gridOrte.Rows[idxZeile].Cells[1].Value = orte.Laengengrad;
                     _gridOrte.Rows[idxZeile].Cells[2].Value = orte.Breitengrad;

@@ -815,7 +815,7 @@ namespace velbeRex
                     // we stay selected at the coordinate in the tabpage coordinate 
                     _dataManager.ResetImagePosition();
                     ClearImage();
-                    PositionImImageGridMarkieren("");
+                    _gridBilder.CurrentCell = null;
                 }
             }
         }

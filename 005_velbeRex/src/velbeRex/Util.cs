@@ -40,9 +40,8 @@ namespace velbeRex
       double retVal = 0.0;
       try
       {
-        // The text is parsed as a single-precision float and then widened, so results keep only
-        // about 7 significant digits; "0.1" returns 0.100000001490116.
-        retVal = (double)Convert.ToSingle(val, info);
+        // Parsed in double precision, so a coordinate's text reads back as the same coordinate.
+        retVal = Convert.ToDouble(val, info);
       }
       catch
       {
