@@ -42,9 +42,13 @@ namespace velbeRex
             OrtsdefinitionSpeichernUnterHandler();
         }
 
+        /// <summary>
+        /// Closing the main window asks once (OnClosing) and ends Application.Run; Application.Exit
+        /// would ask a second time under Mono, which runs OnClosing for it too.
+        /// </summary>
         private void ToolBarDateiBeendenClick(object sender, EventArgs e)
         {
-            btnClose_Click(sender, e);
+            Close();
         }
 
         #endregion
@@ -156,9 +160,14 @@ namespace velbeRex
             GeonamesBesorgenService();
         }
 
+        /// <summary>
+        /// Opens the selected image; a linked one leaves its position for the map, which is shown.
+        /// </summary>
         private void bildInDerKarteZeigenToolStripMenuItem_Click(object sender, EventArgs e)
         {
             JumpToCurrentImage();
+            if (_latitudeForMap.Length > 0)
+                AktuellerReiter = Tabpages.Karte;
         }
 
         private void ortLöschenToolStripMenuItem1_Click(object sender, EventArgs e)
