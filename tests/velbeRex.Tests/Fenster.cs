@@ -123,7 +123,6 @@ public sealed class Fenster : IDisposable
 
     public void Dispose()
     {
-        Feld<DataManager>("_dataManager");
         typeof(MainWindow).GetProperty("Dirty", Alle).SetValue(Mw, false);
         Mw.Close();
         Mw.Dispose();

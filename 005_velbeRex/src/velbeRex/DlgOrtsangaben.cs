@@ -172,13 +172,13 @@ namespace velbeRex {
 
         /// <summary>
         /// Util.String2Double turns text it cannot read into 0, so the text is first parsed here
-        /// by the same rule (comma as decimal mark only without a period, single precision).
+        /// by the same rule (comma as decimal mark only without a period, double precision).
         /// </summary>
         private static bool IstZahl(string text, double betragMax) {
             NumberFormatInfo info = new NumberFormatInfo();
             info.NumberDecimalSeparator = text.Contains(",") && !text.Contains(".") ? "," : ".";
-            float wert;
-            return float.TryParse(text, NumberStyles.Float | NumberStyles.AllowThousands, info, out wert)
+            double wert;
+            return double.TryParse(text, NumberStyles.Float | NumberStyles.AllowThousands, info, out wert)
                 && Math.Abs(wert) <= betragMax;
         }
     }

@@ -156,8 +156,7 @@ namespace velbeRex
 
         private void ortsnameErmittelnToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            _hasGeoNamesService = true;
-            GeonamesBesorgenService();
+            ortsnamenBeziehenToolStripMenuItem_Click(sender, e);
         }
 
         /// <summary>
@@ -359,15 +358,18 @@ namespace velbeRex
 
         private void _comboZoom_TextChanged(object sender, EventArgs e)
         {
-            int zoom;
-            if (int.TryParse(_comboZoom.Text, out zoom))
-                SetzeZoomwertKarte(zoom);
+            ZoomAusText(_comboZoom.Text);
         }
 
         private void _toolBarComboZoom_TextChanged(object sender, EventArgs e)
         {
+            ZoomAusText(_toolBarComboZoom.Text);
+        }
+
+        private void ZoomAusText(string text)
+        {
             int zoom;
-            if (int.TryParse(_toolBarComboZoom.Text, out zoom))
+            if (int.TryParse(text, out zoom))
                 SetzeZoomwertKarte(zoom);
         }
 
