@@ -44,9 +44,7 @@ namespace mivenia {
 					// zunächst aus App.config aufsammeln
 					// wenn Verzeichnis angegeben ist, weiter forschen
 					tmpPath = ConfigurationSettings.AppSettings["pixafepath"];
-					if ( tmpPath != null){
-						// A config value of "" makes this index -1 and throws; the catch below
-						// then leaves tmpPath unusable and the registry is tried.
+					if ( !String.IsNullOrEmpty(tmpPath)){
 						if((tmpPath[tmpPath.Length-1] != '/') && (tmpPath[tmpPath.Length-1] != '\\')){
 							tmpPath = tmpPath + '/';
 						}
@@ -54,14 +52,13 @@ namespace mivenia {
 						// "C:\\\\db\\\\", which Windows accepts as one separator.
 						tmpPath = tmpPath.Replace("/","\\\\");
 						tmpPath += MIVENIA_DLL;
-						if(File.Exists(tmpPath) == false){
-							// Falls back to the parent of the program folder only when a config
-							// path was given; with no "pixafepath" entry tmpPath stays null and
-							// the registry is asked.
-							tmpPath = System.IO.Directory.GetParent(testStr).ToString();
-							tmpPath = System.IO.Directory.GetParent(tmpPath).ToString();
-							tmpPath += "\\" + MIVENIA_DLL;
-						}
+					}
+					if(File.Exists(tmpPath) == false){
+						// Falls back to the parent of the program folder when the config path
+						// lacks the DLL or no "pixafepath" entry is given.
+						tmpPath = System.IO.Directory.GetParent(testStr).ToString();
+						tmpPath = System.IO.Directory.GetParent(tmpPath).ToString();
+						tmpPath += "\\" + MIVENIA_DLL;
 					}
 				}
 			}

@@ -70,10 +70,8 @@ namespace mivenia
 				{
 					// Variante 2: der Pfad zur Bibliothek muss im Eintrag 'pixafepath' der Konfigurationsdatei miveniaBackup.exe.config stehen
 					strDLLCheck = ConfigurationSettings.AppSettings["pixafepath"];
-					if(strDLLCheck != null)
+					if(!String.IsNullOrEmpty(strDLLCheck))
 					{
-						// An empty 'pixafepath' value throws here on index -1. The catch below
-						// swallows it, and the search falls through to the registry.
 						if(!((strDLLCheck[strDLLCheck.Length-1] == '/') || (strDLLCheck[strDLLCheck.Length-1] == '\\')))
 						{
 							strDLLCheck += '/';
@@ -83,16 +81,15 @@ namespace mivenia
 						// doubled separators.
 						strDLLCheck = strDLLCheck.Replace(@"/",@"\\");
 						strDLLCheck += MIVENIA_DLL;
-						// The parent folder is only tried when the config entry exists. If the
-						// entry is missing, strDLLCheck stays null and the search goes straight to
-						// the registry.
-						if(!File.Exists(strDLLCheck))
-						{
-							// Variante 3: die dll muss ein Verzeichnis höher im Dateisystem liegen als die ausführbare Datei liegt.
-							strDLLCheck  = Directory.GetParent(strPath).ToString();
-							strDLLCheck  = Directory.GetParent(strDLLCheck).ToString();
-							strDLLCheck += "\\picdb.dll";
-						}
+					}
+					// The parent folder is tried whenever the config entry is missing, empty or
+					// names a folder without the DLL.
+					if(!File.Exists(strDLLCheck))
+					{
+						// Variante 3: die dll muss ein Verzeichnis höher im Dateisystem liegen als die ausführbare Datei liegt.
+						strDLLCheck  = Directory.GetParent(strPath).ToString();
+						strDLLCheck  = Directory.GetParent(strDLLCheck).ToString();
+						strDLLCheck += "\\picdb.dll";
 					}
 				}
 			}
@@ -105,7 +102,7 @@ namespace mivenia
 			}
 			else
 			{// Variante Registry
-				RegistryKey rk = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\mivenia", true);
+				RegistryKey rk = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\mivenia", false);
 				if(rk != null)
 				{
 					// If the value is missing, null plus the suffix leaves only "\picdb.dll",
@@ -136,8 +133,8 @@ namespace mivenia
 		/// <summary>
 		/// Init must run before any other member here: it sets the flag the others check, and it
 		/// loads picdb.dll from the located path. Flag 0x8 (LOAD_WITH_ALTERED_SEARCH_PATH) makes
-		/// Windows search the DLL's own folder for its dependencies. If GetMiveniaPath throws, the
-		/// flag stays false.
+		/// Windows search the DLL's own folder for its dependencies. If GetMiveniaPath throws or
+		/// LoadLibraryEx returns no handle, the flag stays false.
 		/// </summary>
 		public static void Init()
 		{
@@ -154,10 +151,9 @@ namespace mivenia
 			// LOAD_LIBRARY_SEARCH_SYSTEM32 0x00000800
 			// LOAD_LIBRARY_SEARCH_USER_DIRS 0x00000400
 		
-			LoadLibraryEx(strDLLPath, IntPtr.Zero, 0x000000008);
-
-			// Merken, daß die DLL schon geladen wurde
-			_bMiveniaDLLLoaded = true;
+			if(LoadLibraryEx(strDLLPath, IntPtr.Zero, 0x000000008) != IntPtr.Zero)
+				// Merken, daß die DLL schon geladen wurde
+				_bMiveniaDLLLoaded = true;
 		}
 
 		/// <summary>

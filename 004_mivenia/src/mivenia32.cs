@@ -119,24 +119,22 @@ namespace mivenia
 					// Nun wird ueberprueft, ob ueber eine Konfigurationsdatei ein
 					// Pfad vorgegeben ist.
 					strPath = System.Configuration.ConfigurationSettings.AppSettings["pixafepath"];
-					if(strPath != null)
+					if(!String.IsNullOrEmpty(strPath))
 					{
-						// An empty config value throws on index -1 here; the catch below swallows
-						// it and the search goes on with the registry.
 						if(strPath[strPath.Length-1] != '/' && strPath[strPath.Length-1] != '\\')
 							strPath += '/';
 						// Each separator becomes a doubled backslash, e.g. "C:/pics/" becomes
 						// "C:\\pics\\"; Windows treats the doubled separators as one.
 						strPath = strPath.Replace("/","\\\\");
 						strPath += MIVENIA_DLL;
-						if(!File.Exists(strPath))
-						{
-							// Nun wird ueberprueft, ob die DLL eine Ebene hoeher, als das Programmverzeichnis,
-							// zu finden ist
-							strPath = System.IO.Directory.GetParent(myPath).ToString();
-							strPath = System.IO.Directory.GetParent(strPath).ToString();
-							strPath += "\\picdb.dll";
-						}
+					}
+					if(!File.Exists(strPath))
+					{
+						// Nun wird ueberprueft, ob die DLL eine Ebene hoeher, als das Programmverzeichnis,
+						// zu finden ist
+						strPath = System.IO.Directory.GetParent(myPath).ToString();
+						strPath = System.IO.Directory.GetParent(strPath).ToString();
+						strPath += "\\picdb.dll";
 					}
 				}
 			}
@@ -144,8 +142,6 @@ namespace mivenia
 			{
 			}
 
-			// File.Exists returns false for null, so a missing config entry falls through to the
-			// registry.
 			if(File.Exists(strPath))
 			{
 				strFile = strPath;
@@ -154,7 +150,7 @@ namespace mivenia
 			{
 				// Jetzt wird versucht, den Pfad der picdb.dll ueber den Eintrag des
 				// Programmverzeichnisses in der Registry zu besorgen.
-				RegistryKey rk = Registry.LocalMachine.OpenSubKey("SOFTWARE\\mivenia", true);
+				RegistryKey rk = Registry.LocalMachine.OpenSubKey("SOFTWARE\\mivenia", false);
 				if(rk != null)
 				{
 					// A missing value gives null, and the string append turns it into just

@@ -88,12 +88,8 @@ namespace mivenia
                 {
                     // Aus den AppSettings die Daten holen
                     sPath = ConfigurationSettings.AppSettings["pixafepath"];          // z. B.      "e:/mivenia/packages/windows/picdb.dll"
-                    // Without the setting, sPath stays null and the File.Exists check below is
-                    // false, so the registry is consulted.
-                    if (sPath != null)
+                    if (!String.IsNullOrEmpty(sPath))
                     {
-                        // An empty setting throws IndexOutOfRangeException here. The catch below
-                        // swallows it, and the search moves on to the registry.
                         if (sPath[sPath.Length - 1] != '/' && sPath[sPath.Length - 1] != '\\')
                         {
                             sPath += '/';
@@ -103,15 +99,15 @@ namespace mivenia
                         // accepts doubled separators in these paths.
                         sPath = sPath.Replace(@"/", @"\\");
                         sPath += MIVENIA_DLL;
-                        // If the configured folder lacks the DLL, the folder above the assembly's
-                        // folder is tried instead.
-                        if (!File.Exists(sPath))
-                        {
-                            sLocation = System.IO.Directory.GetParent(sExecutingAssemblyLocation).ToString();
-                            sLocation = System.IO.Directory.GetParent(sLocation).ToString();
-                            // Nun has der l°angs Pfad, dann die MIVENIA-DLL dazu!
-                            sPath = sLocation + @"\" + MIVENIA_DLL;
-                        }
+                    }
+                    // If no folder is configured or it lacks the DLL, the folder above the
+                    // assembly's folder is tried instead.
+                    if (!File.Exists(sPath))
+                    {
+                        sLocation = System.IO.Directory.GetParent(sExecutingAssemblyLocation).ToString();
+                        sLocation = System.IO.Directory.GetParent(sLocation).ToString();
+                        // Nun has der l°angs Pfad, dann die MIVENIA-DLL dazu!
+                        sPath = sLocation + @"\" + MIVENIA_DLL;
                     }
                 }
             }

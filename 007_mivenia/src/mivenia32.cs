@@ -41,10 +41,8 @@ namespace mivenia
 				else	{
 					// suche im angegebenen Verzeichnis <pixafepath> in den Applicationkeys des .config-Files
 					path=System.Configuration.ConfigurationSettings.AppSettings["pixafepath"];
-					if (path!=null)						{
-							// Makes sure exactly one separator comes before the file name. An
-							// empty "pixafepath" value would throw here, and the catch below
-							// swallows that exception.
+					if (!String.IsNullOrEmpty(path))						{
+							// Makes sure exactly one separator comes before the file name.
 							if (path[path.Length-1]!='/' && path[path.Length-1]!='\\'){
 								path=path+'/';
 							}
@@ -52,13 +50,13 @@ namespace mivenia
 							// "c:\\pix\\", and Windows accepts the doubled separators.
 							path = path.Replace("/",@"\\");   // convert Linux-like path to windows-like path
 							path=path+MIVENIA_DLL;
-						if (!File.Exists(path)){
-							// in diesem Fall ist vielleicht selection-web mit VS.net aufgerufen worden
-							// gib vorlaeufig den Pfad ein Verzeichnis höher
-							path = System.IO.Directory.GetParent(thisAssemblyPath).ToString();
-							path = System.IO.Directory.GetParent(path).ToString();
-							path=path+"\\"+MIVENIA_DLL;
-						}
+					}
+					if (!File.Exists(path)){
+						// in diesem Fall ist vielleicht selection-web mit VS.net aufgerufen worden
+						// gib vorlaeufig den Pfad ein Verzeichnis höher
+						path = System.IO.Directory.GetParent(thisAssemblyPath).ToString();
+						path = System.IO.Directory.GetParent(path).ToString();
+						path=path+"\\"+MIVENIA_DLL;
 					}
 				}
 			}
@@ -69,7 +67,7 @@ namespace mivenia
 			else
 			{
 				//suche REGISTRY-Key
-				Microsoft.Win32.RegistryKey RegKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\mivenia",true);
+				Microsoft.Win32.RegistryKey RegKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\mivenia",false);
 				
 				if (RegKey != null)
 				{

@@ -5,6 +5,7 @@
    about. Picture attributes come from the file itself. 0 means success, -1 an error.
    Built with gcc by stubs/picdb/picdb.targets as picdb.dll (an ELF object; Mono probes the name). */
 #include <dirent.h>
+#include <dlfcn.h>
 #include <libgen.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -254,4 +255,16 @@ int WebSelectToDynamicSelect(int call, const char *cmd, int32_t *end, int32_t *r
 int WebSelectMarked(int call, int32_t *end, int32_t *rows, char **path, int idWebUser, int idGuest)
 {
 	return begriffListe(NULL, end, rows, path);
+}
+
+/* kernel32's LoadLibraryEx for Mono on Linux, mapped by mivenia32.dll.config: loads the library
+   named by the Windows path, its backslashes turned into slashes; the flags are ignored. */
+void *LoadLibraryEx(const char *fileName, void *dummy, int flags)
+{
+	char path[4096];
+	if (!fileName || strlen(fileName) >= sizeof path) return NULL;
+	strcpy(path, fileName);
+	for (char *p = path; *p; p++)
+		if (*p == '\\') *p = '/';
+	return dlopen(path, RTLD_NOW);
 }

@@ -128,13 +128,15 @@ namespace Mivenia32.Tests
         }
 
         // Ruft in einer eigenen AppDomain das Mitglied "mitglied" einer Kopie der Bibliothek im Ordner "ordner" auf;
-        // pixafepath kommt in die Konfigurationsdatei des Wirts. Ergebnis: der Rückgabewert oder die Meldung des Fehlers.
+        // pixafepath kommt in die Konfigurationsdatei des Wirts; LoadLibraryEx (kernel32, unter Windows immer da) kommt aus dem
+        // Stand-in im Testordner. Ergebnis: der Rückgabewert oder die Meldung des Fehlers.
         private static string InEigenerDomain(string bibliothek, string ordner, string pixafepath, string mitglied = "GetMiveniaPath")
         {
             Directory.CreateDirectory(ordner);
             string quelle = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, bibliothek + ".dll"), ziel = Path.Combine(ordner, bibliothek + ".dll");
             File.Copy(quelle, ziel);
-            File.Copy(quelle + ".config", ziel + ".config");
+            File.WriteAllText(ziel + ".config", File.ReadAllText(quelle + ".config")
+                .Replace("dll=\"picdb.dll\"", "dll=\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "picdb.dll") + "\""));
             string config = Path.Combine(ordner, "wirt.config");
             File.WriteAllText(config, "<configuration><appSettings>" + (pixafepath == null ? "" : "<add key=\"pixafepath\" value=\"" + pixafepath + "\"/>") + "</appSettings></configuration>");
             var domain = AppDomain.CreateDomain(ordner, null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
@@ -181,6 +183,10 @@ namespace Mivenia32.Tests
             File.WriteAllText(Path.Combine(t, "3", "picdb.dll"), "");
             Assert.Equal(Path.Combine(t, "3") + "\\picdb.dll", InEigenerDomain(bibliothek, Path.Combine(t, "3", "P"), t));
             Assert.StartsWith("Die erforderliche Programmdatei picdb.dll konnte nicht geladen werden.", InEigenerDomain(bibliothek, Path.Combine(t, "4", "P"), null));
+            Directory.CreateDirectory(Path.Combine(t, "6"));
+            File.WriteAllText(Path.Combine(t, "6", "picdb.dll"), "");
+            Assert.Equal(Path.Combine(t, "6") + "\\picdb.dll", InEigenerDomain(bibliothek, Path.Combine(t, "6", "P"), null));
+            Assert.Equal(Path.Combine(t, "6") + "\\picdb.dll", InEigenerDomain(bibliothek, Path.Combine(t, "6", "L"), ""));
 
             string schluessel = Path.Combine(t, "registry", "LocalMachine", "software", "mivenia");
             Directory.CreateDirectory(schluessel);
