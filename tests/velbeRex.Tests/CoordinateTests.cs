@@ -20,12 +20,24 @@ namespace velbeRex.Tests
             Assert.True(north);
             Assert.False(east);
 
-            // Minutes parsed as float still compare equal; only "N" and "E" count as north and east.
+            // Only "N" and "E" count as north and east; equal coordinates are one key.
             var s = new Coordinate();
             s.SetDM_FromString("47", "30.6", "N", "8", "15", "W");
             Assert.Equal(c, s);
+            Assert.Single(new System.Collections.Generic.HashSet<Coordinate> { c, s });
             s.SetDM_FromString("47", "30.6", "n", "8", "15", "W");
             Assert.NotEqual(c, s);
+        }
+
+        [Fact]
+        public void X_FolgtNeuemBreitengrad()
+        {
+            Coordinate.Elipsoid = 1;
+            Coordinate.Zoom = 1;
+            var c = new Coordinate(47.0, 8.0);
+            int y = c.Y;
+            c.Latitude = 48.0;
+            Assert.NotEqual(y, c.Y);
         }
 
         [Fact]

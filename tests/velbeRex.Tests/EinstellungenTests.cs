@@ -44,6 +44,8 @@ namespace velbeRex.Tests
                 var probe = (Probe)domain.CreateInstanceAndUnwrap(typeof(Probe).Assembly.FullName, typeof(Probe).FullName);
                 // An unknown language code gives way to the culture's language.
                 Assert.Equal(new[] { 20, 15, 30, 2, 50, (int)ISOCode.FR }, probe.Lesen("fr-CH"));
+                // A culture without a language name gives English.
+                Assert.Equal((int)ISOCode.EN, probe.Lesen("")[5]);
             }
             finally
             {

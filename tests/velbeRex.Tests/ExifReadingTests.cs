@@ -6,6 +6,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using com.mivenia.framework.common;
 using EXIFLib;
 using log4net.Appender;
 using velbeRex;
@@ -114,6 +115,9 @@ namespace velbeRex.Tests
             var ort = speicher.GetEvents().Single(e => e.RenderedMessage.Contains(datei)).LocationInformation;
             Assert.Equal("com.mivenia.metadata.ExifAnalyzer", ort.ClassName);
             Assert.Equal("set_Filename", ort.MethodName);
+            // A formatted entry too.
+            StringManipulation.EntferneUmlaute("Mühle");
+            Assert.Equal("EntferneUmlaute", speicher.GetEvents().Single(e => e.RenderedMessage.Contains("Muehle")).LocationInformation.MethodName);
         }
     }
 }

@@ -212,6 +212,7 @@ namespace Coordinates {
 				// Positions are stored internally in arcseconds, so 47.5 degrees is held as
 				// 171000; the getters divide by 3600 again.
 				_latitude = value * 3600;
+				_bNormal = false;
 			}
 			get {
 				return _latitude / 3600;
@@ -224,6 +225,7 @@ namespace Coordinates {
 		public double Longitude {
 			set {
 				_longitude = value * 3600;
+				_bNormal = false;
 			}
 			get {
 				return _longitude / 3600;
@@ -337,9 +339,8 @@ namespace Coordinates {
 		private static double ConvertTodouble(string numericStr, IFormatProvider provider) {
 			double num = 0.0;
 			try {
-				// Parses through Convert.ToSingle, so values are rounded to float precision before
-				// widening; unparsable text becomes 0 silently.
-				num = Convert.ToSingle(numericStr, provider);
+				// Unparsable text becomes 0 silently.
+				num = Convert.ToDouble(numericStr, provider);
 			}
 			catch (Exception) {
 
@@ -375,11 +376,10 @@ namespace Coordinates {
 		}
 
 		/// <summary>
-		/// Equals is overridden for the rounding comparison, but the hash stays the base identity
-		/// hash.
+		/// The hash is built from the same rounded values that Equals compares.
 		/// </summary>
 		public override int GetHashCode() {
-			return base.GetHashCode();
+			return decimal.Round(Convert.ToDecimal(_latitude), 4).GetHashCode() ^ decimal.Round(Convert.ToDecimal(_longitude), 4).GetHashCode();
 		}
 
 		/// <summary>
@@ -519,8 +519,8 @@ namespace Coordinates {
 
 			// Ab hier werden die neuen Koordinaten bestimmt.
 			//
-			_OffsetX = dimensionX - center.X;
-			_OffsetY = dimensionY - center.Y;
+			_OffsetX = dimensionX / 2 - center.X;
+			_OffsetY = dimensionY / 2 - center.Y;
 		}
 
 
@@ -529,8 +529,8 @@ namespace Coordinates {
 		/// Koordinaten.
 		/// </summary>
 		private void normalize() {
-			// The projection is cached; only SetD, SetDM, SetDMS or ZoomChanged trigger a
-			// recompute. Setting Latitude or Longitude alone does not.
+			// The projection is cached; SetD, SetDM, SetDMS, the Latitude and Longitude setters
+			// and ZoomChanged trigger a recompute.
 			if (!_bNormal) {
 				// _RefEllipsoid indexes the table directly; index 0 is a zero-radius placeholder
 				// and values outside 0..23 throw.

@@ -433,9 +433,8 @@ namespace EXIFLib
                 else
                 {
                     // Encode source image to the dest file
-                    AtalaImage img = new AtalaImage(fileNameSrc);
-                    img.Save(fileNameDst, je, null);
-                    img.Dispose();
+                    using (AtalaImage img = new AtalaImage(fileNameSrc))
+                        img.Save(fileNameDst, je, null);
                 }
             }
         }

@@ -33,9 +33,8 @@ namespace velbeRex {
         /// </summary>
         public static ISOCode String2ISOCode(string languageCode) {
             string str;
-            // Substring throws for a null string or one shorter than two characters, and never
-            // returns null, so this check never fails.
-            if ((str = languageCode.Substring(0, 2)) != null) {
+            // A code shorter than two characters has no prefix to compare and yields EN.
+            if ((str = languageCode.Length < 2 ? null : languageCode.Substring(0, 2)) != null) {
                 switch (str) {
                     case "de":
                         return ISOCode.DE;

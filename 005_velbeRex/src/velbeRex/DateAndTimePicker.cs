@@ -23,6 +23,7 @@ namespace velbeRex
         public DateAndTimePicker(DateTime date)
         {
             InitializeComponent();
+            getResources();
             _result = date;
             // The spinner maxima match DateTime's hour, minute and second ranges, so these
             // assignments always stay within bounds.

@@ -70,7 +70,7 @@ Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
         htmlFile = "velbeRex_DE.chm";
       }
 
-      Help.ShowHelp(null, htmlFile, default(HelpNavigator), topic);
+      Help.ShowHelp(null, htmlFile, HelpNavigator.Topic, topic);
     }  // end Util.ShowOnlineHelp
 
     // Open online help

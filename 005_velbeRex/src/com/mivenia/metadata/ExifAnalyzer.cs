@@ -234,6 +234,7 @@ namespace com.mivenia.metadata
                 // combined; WaitForExit alone does not wait for the reader threads.
                 threadChkErr.Join();
                 threadChkOut.Join();
+                _activeProcess.Dispose();
                 // copy results
                 var s = _stdOut + _stdErr;
                 return s;

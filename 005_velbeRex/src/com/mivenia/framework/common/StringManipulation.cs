@@ -28,7 +28,7 @@ namespace com.mivenia.framework.common
                                 {
                                     // The limit is 4 characters even though the warning text says
                                     // 3.
-                                    if (strArrAfterAtBeforeAndAfterDot[1].Length <= 4)
+                                    if (strArrAfterAtBeforeAndAfterDot[strArrAfterAtBeforeAndAfterDot.Length - 1].Length <= 4)
                                         return true;
 
                                     Logger.Warn("Emailaddress check failed: top level domain length needs to be <=3");

@@ -45,7 +45,7 @@ namespace com.mivenia.framework.common.logging
             {
                 var level = 0;
                 // Only Trace passes extra callers. All other levels pass the one wrapper method
-                // name and use the shorter comparison.
+                // name, which also covers its Format overloads, and use the shorter comparison.
                 var utilityFrame = caller2 == null && caller3 == null && caller4 == null;
                 while (true)
                 {
@@ -60,7 +60,7 @@ namespace com.mivenia.framework.common.logging
                     // A frame is skipped when it is one of the given callers or GetCallerLocation
                     // itself. The first frame that matches none of them is taken as the real
                     // caller.
-                    if (utilityFrame ? string.CompareOrdinal(call, caller) == 0 || string.CompareOrdinal(call, LocalMethodGetcallerlocation) == 0 : string.CompareOrdinal(call, caller) == 0 || string.CompareOrdinal(call, caller2) == 0 || string.CompareOrdinal(call, caller3) == 0 || string.CompareOrdinal(call, caller4) == 0 || string.CompareOrdinal(call, LocalMethodGetcallerlocation) == 0)
+                    if (utilityFrame ? string.CompareOrdinal(call, caller) == 0 || string.CompareOrdinal(call, caller + "Format") == 0 || string.CompareOrdinal(call, LocalMethodGetcallerlocation) == 0 : string.CompareOrdinal(call, caller) == 0 || string.CompareOrdinal(call, caller2) == 0 || string.CompareOrdinal(call, caller3) == 0 || string.CompareOrdinal(call, caller4) == 0 || string.CompareOrdinal(call, LocalMethodGetcallerlocation) == 0)
                         continue;
                     _methodName = mb.Name;
                     _fileName = Path.GetFileName(sf.GetFileName());
