@@ -1,9 +1,10 @@
 #!/usr/bin/env python3
 """Stand-in for the GeoNames web service findNearbyPlaceName (http://ws.geonames.org), which
 MainWindow.GetLocationWebservice asks for the place name of a coordinate. It answers
-/findNearbyPlaceName?lat=..&lng=.. with the place of orte.csv (name,lat,lng) nearest to lat/lng,
-in the XML shape the caller reads (//geonames/geoname/name), and a GeoNames status element
-when lat or lng is missing or no number. Listens on 127.0.0.1 only.
+/findNearbyPlaceName?lat=..&lng=..[&radius=km] with the place of orte.csv (name,lat,lng) nearest
+to lat/lng, in the XML shape the caller reads (//geonames/geoname/name); with no place within the
+radius (300 km unless given) the answer holds no geoname. A GeoNames status element comes when
+lat or lng is missing or no number. Listens on 127.0.0.1 only.
 Start: python3 stubs/geonames/geonames.py [port]   (default 8090; 0 takes a free port)
 It prints its base address (http://127.0.0.1:<port>) as the first line on stdout."""
 import csv, math, os, sys
@@ -30,9 +31,9 @@ class Handler(BaseHTTPRequestHandler):
             return
         q = parse_qs(url.query)
         try:
-            lat, lng = float(q["lat"][0]), float(q["lng"][0])
-            name = min(ORTE, key=lambda o: km(lat, lng, o[1], o[2]))[0]
-            body = "<geoname><name>%s</name></geoname>" % escape(name)
+            lat, lng, radius = float(q["lat"][0]), float(q["lng"][0]), float(q.get("radius", ["300"])[0])
+            nah = [o for o in ORTE if km(lat, lng, o[1], o[2]) <= radius]
+            body = "<geoname><name>%s</name></geoname>" % escape(min(nah, key=lambda o: km(lat, lng, o[1], o[2]))[0]) if nah else ""
         except (KeyError, ValueError):
             body = '<status message="invalid lat/lng" value="14"/>'
         data = ('<?xml version="1.0" encoding="UTF-8"?>\n<geonames>%s</geonames>\n' % body).encode("utf-8")

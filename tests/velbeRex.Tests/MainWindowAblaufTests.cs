@@ -179,9 +179,30 @@ public class MainWindowAblaufTests : IClassFixture<OrtsdienstStandIn>
             Assert.True(f.Feld<ToolStripMenuItem>("_mnuBearbeitenortsnamenBeziehen").Enabled);
             Assert.Equal(new[] { "", "", "" }, Spalte(f.Grid("_gridCoordinates"), 4));
 
+            // The rows after a failed lookup still get their own places.
+            string orte = Path.Combine(Fenster.NeuerOrdner(), "orte.pod");
+            File.WriteAllText(orte, "Rhein|7.5901|47.5601|500");
+            f.Rufe("ReadOrtsdefinitionsFile", orte);
+            OrtsdienstStandIn.Setze("http://127.0.0.1:9/findNearbyPlaceName");
+            Fenster.AntworteMeldung(DialogResult.OK);
             f.Klick("_mnuBearbeitenortsnamenBeziehen");
             Fertig(f);
-            Assert.Equal(new[] { "", "Bern", "Basel" }, Spalte(f.Grid("_gridCoordinates"), 4));
+            OrtsdienstStandIn.Setze(_dienst.Url);
+            DataManager dm = f.Feld<DataManager>("_dataManager");
+            dm.GetCoordinate(3, out Coordinates.Coordinate basel, false);
+            Assert.Equal("Rhein", dm.IndividualLocations2Coordinate(basel));
+
+            // A second request while the first runs waits for it.
+            f.Rufe("ortsnamenBeziehenToolStripMenuItem_Click", null, EventArgs.Empty);
+            f.Klick("_mnuBearbeitenortsnamenBeziehen");
+            Fertig(f);
+            Assert.Equal(new[] { "", "Bern", "Basel", "" }, Spalte(f.Grid("_gridCoordinates"), 4));
+
+            // No place near: an empty name, and the service stays on.
+            object[] args = { new Coordinates.Coordinate(0.0, 0.0), null };
+            Assert.True((bool)f.Rufe("GetLocationWebservice", args));
+            Assert.Equal("", args[1]);
+            Assert.True(f.Feld<bool>("_hasGeoNamesService"));
         }
     }
 
@@ -209,6 +230,25 @@ public class MainWindowAblaufTests : IClassFixture<OrtsdienstStandIn>
             foreach (DataGridViewRow r in grid.Rows)
                 Assert.Contains("new GLatLng(" + r.Cells[2].Value + "," + r.Cells[3].Value + ")", html);
             Assert.Contains(karte, File.ReadAllText(log));
+
+            // A track that comes back near its start keeps the point that returns.
+            string rueck = Path.Combine(Fenster.NeuerOrdner(), "rueck.gpx");
+            File.WriteAllText(rueck, "<gpx version=\"1.1\" xmlns=\"http://www.topografix.com/GPX/1/1\"><trk><trkseg>"
+                + "<trkpt lat=\"47.5\" lon=\"8.25\"><time>2013-05-01T10:00:00Z</time></trkpt>"
+                + "<trkpt lat=\"47.6\" lon=\"8.25\"><time>2013-05-01T10:00:20Z</time></trkpt>"
+                + "<trkpt lat=\"47.5002\" lon=\"8.25\"><time>2013-05-01T10:00:40Z</time></trkpt></trkseg></trk></gpx>");
+            f.Rufe("ReadGpsFile", rueck);
+            Fertig(f);
+            File.Delete(log);
+            Fenster.Antworte(d =>
+            {
+                ((ListBox)d.Controls["_lstAuswahl"]).SelectedItem = "rueck.gpx";
+                d.DialogResult = DialogResult.OK;
+                return true;
+            });
+            f.Klick("_mnuAnsichtzeigeTrack");
+            Fenster.Warte(() => File.Exists(log));
+            Assert.Contains("new GLatLng(47.5002,8.25)", File.ReadAllText(karte));
         }
     }
 
@@ -257,6 +297,9 @@ public class MainWindowAblaufTests : IClassFixture<OrtsdienstStandIn>
             f.Klick("_toolbarButtonPrev");
             bild(1);
             f.Klick("_toolbarButtonFirst");
+            bild(0);
+            f.Klick("_toolbarButtonNext");
+            f.Klick("_toolbarButtonPrev");
             bild(0);
         }
     }

@@ -226,6 +226,7 @@ public class MainWindowDateiTests
             DataManager dm = f.Feld<DataManager>("_dataManager");
             f.Klick("_mnuBearbeitenKoordinatenlisteLeeren");
             Assert.Equal(0, f.Grid("_gridCoordinates").Rows.Count + dm.CountCoordinates);
+            Assert.Empty(dm.ListeTracks);
             Assert.Equal("", Status(f, "_statusBarLabelAnzahlGPS"));
 
             f.Klick("_mnuBearbeitenBildlisteLeeren");
@@ -370,6 +371,28 @@ public class MainWindowDateiTests
             {
                 Importiere(f, Gpx(ordner, "-33.8568 8.05 2014-05-01T10:00:00Z"));
                 Markiere(f.Grid("_gridCoordinates"), 0);
+                // A file that cannot be written is reported, and OK does not close the dialog.
+                bool gemeldet = false;
+                DialogResult ergebnis = DialogResult.OK;
+                Fenster.Antworte(d =>
+                {
+                    Setze(d, "_txtDateiname", Path.Combine(ordner, "fehlt", "kopie.log"), "_txtZielDatum", new DateTime(2014, 5, 1, 10, 0, 30).ToString());
+                    Fenster.Antworte(m =>
+                    {
+                        if (m == d)
+                            return false;
+                        gemeldet = true;
+                        m.DialogResult = DialogResult.OK;
+                        return true;
+                    });
+                    Ctl<Button>(d, "_btnOK").PerformClick();
+                    ergebnis = d.DialogResult;
+                    d.DialogResult = DialogResult.Cancel;
+                    return true;
+                });
+                f.Klick("koordinateVervielfältigenToolStripMenuItem");
+                Assert.True(gemeldet);
+                Assert.Equal(DialogResult.None, ergebnis);
                 Antworte<DlgKoordinatenDuplikat>(d =>
                 {
                     Setze(d, "_txtDateiname", log, "_txtZielDatum", new DateTime(2014, 5, 1, 10, 0, 30).ToString());
@@ -409,16 +432,47 @@ public class MainWindowDateiTests
         string ordner = Fenster.NeuerOrdner();
         using (Fenster f = MitFotos(ordner, true))
         {
+            // x.jpg has no date.
+            f.Rufe("OpenImageFile", Fenster.Foto(ordner, "x.jpg"), true);
+            Verknuepft(f);
             f.Rufe("ReadOrtsdefinitionsFile", Datei(ordner, "orte.pod", "Hof|8.25|47.5|500"));
             Antworte<DlgOrtwahl>(d => Ctl<ListBox>(d, "_lstAuswahl").SelectedItem = "Hof");
             f.Klick("_mnuAnsichtbilderZuOrt");
             Assert.Equal(new[] { "a.jpg" }, Bilder(f));
             f.Klick("_mnuAnsichtbilderZuOrt");
-            Assert.Equal(new[] { "a.jpg", "b.jpg" }, Bilder(f));
+            Assert.Equal(new[] { "a.jpg", "b.jpg", "x.jpg" }, Bilder(f));
 
             Antworte<DlgDatumwahl>(d => Ctl<ListBox>(d, "_lstAuswahl").SelectedIndex = 1);
             f.Klick("_mnuAnsichtbilderZuDatum");
             Assert.Equal(new[] { "b.jpg" }, Bilder(f));
+            f.Klick("_mnuAnsichtbilderZuDatum");
+            Assert.Equal(new[] { "a.jpg", "b.jpg", "x.jpg" }, Bilder(f));
+        }
+    }
+
+    [Fact]
+    public void NurBilderMitKoordinaten_BlaetternUndLoeschenBleibenImFilter()
+    {
+        string ordner = Fenster.NeuerOrdner();
+        using (Fenster f = new Fenster(Fenster.Foto(ordner, "a.jpg", "-DateTimeOriginal=\"2014:05:01 10:00:00\"")))
+        {
+            // x.jpg, between the two linked photos, is not linked.
+            f.Rufe("OpenImageFile", Fenster.Foto(ordner, "x.jpg"), true);
+            f.Rufe("OpenImageFile", Fenster.Foto(ordner, "b.jpg", "-DateTimeOriginal=\"2014:05:02 11:00:00\""), true);
+            Importiere(f, Gpx(ordner, "47.5 8.25 2014-05-01T10:00:00Z", "48.5 9.25 2014-05-02T11:00:00Z"));
+            f.Klick("_mnuAnsichtNurBilderMitKoordinaten");
+            Assert.Equal(new[] { "a.jpg", "b.jpg" }, Bilder(f));
+            f.Klick("_mnuNavigationBilderErstes");
+            f.Klick("_mnuNavigationBilderNaechstes");
+            Assert.Equal("b.jpg", Status(f, "_statusBarLabelDatei"));
+            f.Klick("_mnuNavigationBilderVoriges");
+            Assert.Equal("a.jpg", Status(f, "_statusBarLabelDatei"));
+            f.Klick("_mnuNavigationBilderLetztes");
+            Assert.True(f.Feld<ToolStripButton>("_toolbarButtonPrev").Enabled);
+
+            Fenster.AntworteMeldung(DialogResult.Yes);
+            f.Klick("_mnuBearbeitenBildLoeschen");
+            Assert.Equal("a.jpg", Status(f, "_statusBarLabelDatei"));
         }
     }
 
@@ -458,6 +512,17 @@ public class MainWindowDateiTests
             f.Rufe("ExifDatenSchreibenService", ziel);
             Assert.Equal("47.5 8.25 Hof", Exiftool(Path.Combine(ziel, "a.jpg")));
             Assert.Equal("48.5 9.25", Exiftool(Path.Combine(ziel, "b.jpg")));
+
+            // A target that cannot be written is reported.
+            List<string> gesehen = Fenster.Antworte(d =>
+            {
+                if (d is DlgFortschritt)
+                    return false;
+                d.DialogResult = DialogResult.OK;
+                return true;
+            });
+            f.Rufe("ExifDatenSchreibenService", Path.Combine(ziel, "fehlt"));
+            Assert.Contains("|OK", gesehen);
         }
     }
 

@@ -223,11 +223,11 @@ namespace velbeRex
             }
             if (this._mapPosition2ImagePath.ContainsKey(path))
                 this._mapPosition2ImagePath.Remove(path);
-            if (this._mapImageDate2ImagePath.ContainsValue(path))
+            if (this._mapImageDate2ImagePath.ContainsKey(path))
             {
                 foreach (string pfad in this._mapImageDate2ImagePath.Keys)
                 {
-                    if (this._mapImageDate2ImagePath[pfad].Equals(path))
+                    if (pfad.Equals(path))
                     {
                         this._mapImageDate2ImagePath.Remove(pfad);
                         break;
@@ -251,16 +251,16 @@ namespace velbeRex
         }
 
         /// <summary>
-        /// Without a filter, positions pass through unchanged. With a filter, known positions
-        /// become indices in the filtered list, and unknown ones pass through.
+        /// Without a filter, positions pass through unchanged. With a filter, positions in the
+        /// filtered list pass through, and the others become -1, which no image has.
         /// </summary>
         private int IndexMapper(int idxIn)
         {
             if (!_bFilter)
                 return idxIn;
-            int idxUm = idxIn;
+            int idxUm = -1;
             if (this._mapPositionOrig2Copy.ContainsKey(idxIn))
-                idxUm = this._mapPositionOrig2Copy[idxIn];
+                idxUm = idxIn;
             return idxUm;
         }
 
@@ -352,10 +352,10 @@ namespace velbeRex
             int idxArrCurrentImages = this._idxArrImagesCurrent;
 
             // The search starts one past the highest possible position, then steps down. It stops
-            // before going below 1.
+            // before going below 0.
             this._idxArrImagesCurrent = this._lstImagePathes.Count + this._nDeleted;
 
-            while (!bRueckgabe && this._idxArrImagesCurrent > 1)
+            while (!bRueckgabe && this._idxArrImagesCurrent > 0)
             {
                 this._idxArrImagesCurrent--;
                 idxActMapped = this.IndexMapper(this._idxArrImagesCurrent);
@@ -378,8 +378,8 @@ namespace velbeRex
 
             // Falls einmal kein Bild gefunden wurde!
             int idxArrCurrentImages = this._idxArrImagesCurrent;
-            // Steps down while the index is above 1, so the lowest position tried is 1.
-            while (!bRueckgabe && this._idxArrImagesCurrent > 1)
+            // Steps down while the index is above 0, so the lowest position tried is 0.
+            while (!bRueckgabe && this._idxArrImagesCurrent > 0)
             {
                 this._idxArrImagesCurrent--;
                 idxActMapped = this.IndexMapper(this._idxArrImagesCurrent);
@@ -667,8 +667,8 @@ namespace velbeRex
 
 
         /// <summary>
-        /// datum must be a 10-character day as produced by AddImagepath. An image whose DateString
-        /// is shorter than 10 characters throws here.
+        /// datum must be a 10-character day as produced by AddImagepath; an image with the unknown
+        /// date "?" never matches it.
         /// </summary>
         public IEnumerator<ImagePosition> SetzeDatumFilter(string datum)
         {
@@ -678,7 +678,7 @@ namespace velbeRex
             foreach (ImagePosition ip in this._lstImagePathes)
             {
                 this._lstImagePathesCopy.Add(ip);
-                if( ip.DateString.Substring(0,10) != datum)
+                if( !ip.DateString.StartsWith(datum, StringComparison.Ordinal))
                 {
                     deleteImagePosition.Add(ip);
                 }
@@ -709,8 +709,10 @@ namespace velbeRex
             foreach (ImagePosition ip in this._lstImagePathesCopy)
             {
                 this._lstImagePathes.Add(ip);
-                // The day list is rebuilt from the restored images; a "?" date would throw at
-                // Substring.
+                // The day list is rebuilt from the restored images; "?" marks an unknown date and
+                // has no day.
+                if (ip.DateString.Equals("?"))
+                    continue;
                 string tag = ip.DateString.Substring(0, 10);
                 if ((!this._lstBilddatum.Contains(tag)))
                     this._lstBilddatum.Add(tag);

@@ -62,6 +62,10 @@ namespace velbeRex
             this._mapPosition2Coord.Clear();
             this._mapIndividualLocation2Coordinate.Clear();
             this._mapGeoLocation2Coordinate.Clear();
+            this._mapTrack2Coordinate.Clear();
+            this._mapDate2Track.Clear();
+            this._lstTracks.Clear();
+            this._idxArrCoordsCurrent = -1;
             this.FireEventForCountChange();
         }
 
@@ -228,6 +232,8 @@ namespace velbeRex
         public Boolean GetLastCoordinate()
         {
             Coordinates.Coordinate cordReturn = null;
+            if (this._mapCoord2Position.Count == 0)
+                return false;
             return this.GetLastCoordinate(out cordReturn);
         }
 

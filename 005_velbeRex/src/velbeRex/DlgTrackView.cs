@@ -306,7 +306,7 @@ namespace velbeRex
                     cord0 = coords[0];
                     // Must run after the canvas size is known and before X and Y are read for
                     // drawing. The first point goes to the image centre.
-                    Coordinate.SetCenter(cord0, width / 2, height / 2);
+                    Coordinate.SetCenter(cord0, width, height);
                     p0 = new Point(cord0.X, cord0.Y);
 
                     AtalaPen pen1 = new AtalaPen(Color.Black, 1);
@@ -326,6 +326,8 @@ namespace velbeRex
                             cord0 = c;
                         }
                     }
+                    MarkPoint(cord0, canvas, p0);
+                    canvas.DrawEllipse(new Rectangle(p0, new Size(2, 2)), pen2);
                     _imageViewer.Refresh();
                 }
             }
@@ -345,7 +347,8 @@ namespace velbeRex
                 // every kept point that matches.
                 if (!_mapLabelShown.ContainsKey(ort))
                 {
-                    myCanvas.DrawText(ort, pt, new Font(FontFamily.GenericSansSerif, 10), new SolidFill(Color.Black));
+                    using (Font font = new Font(FontFamily.GenericSansSerif, 10))
+                        myCanvas.DrawText(ort, pt, font, new SolidFill(Color.Black));
                     _mapLabelShown[ort] = true;
                 }
             }
@@ -359,7 +362,8 @@ namespace velbeRex
                 AtalaPen pen = new AtalaPen(Color.Blue, 2 );
                 Point p1 = new Point(pt.X - 6, pt.Y - 6);
                 string fileName = Path.GetFileName(path);
-                myCanvas.DrawText(fileName, pt, new Font(FontFamily.GenericSansSerif, 8), new SolidFill(Color.Blue));
+                using (Font font = new Font(FontFamily.GenericSansSerif, 8))
+                    myCanvas.DrawText(fileName, pt, font, new SolidFill(Color.Blue));
                 myCanvas.DrawRectangle(new Rectangle(p1, new Size(12,12)), pen);
             }
         }
@@ -454,6 +458,7 @@ namespace velbeRex
                                 // since they cannot sit inside it.
                                 orte.Add("map.addOverlay(new GMarker(new GLatLng(" + cord.LatitudeAsString + "," + cord.LongitudeAsString + ")));");
                             }
+                            cord0 = c;
                         }
                     }
                     sw.WriteLine("],\"#ff0000\",8);map.addOverlay(polyline);");

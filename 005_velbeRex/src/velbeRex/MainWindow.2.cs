@@ -180,11 +180,11 @@ namespace velbeRex
                     String path = _gridBilder.Rows[count].Cells[0].Value.ToString();
                     _toolbarButtonNext.Enabled = false;
                     _toolBarButtonLast.Enabled = false;
-                    // With the filter on, Prev and First stay enabled only when more than two rows
-                    // exist; the index box shows the one-based row number, e.g. row 4 of 5 shows
+                    // With the filter on, Prev and First stay enabled when more than one row
+                    // exists; the index box shows the one-based row number, e.g. row 4 of 5 shows
                     // "5".
-                    _toolbarButtonPrev.Enabled = ((count > 1));
-                    _toolbarButtonFirst.Enabled = ((count > 1));
+                    _toolbarButtonPrev.Enabled = ((count > 0));
+                    _toolbarButtonFirst.Enabled = ((count > 0));
                     _toolBartextBoxAktuellerIndex.Text = (count + 1).ToString();
                     // Column 0 must parse as an integer position; a non-numeric cell would throw
                     // from Convert.ToInt32.
@@ -216,9 +216,9 @@ namespace velbeRex
                         int count;
                         // Moves one row forward from the current image's row in the filtered grid;
                         // Next and Last stay enabled only while a row after the new one exists.
-                        if (PositionOfCurrentImage(out count))
+                        if (_gridBilder.CurrentCell != null && _gridBilder.CurrentCell.RowIndex + 1 < _gridBilder.Rows.Count)
                         {
-                            count++;
+                            count = _gridBilder.CurrentCell.RowIndex + 1;
                             // Example: with 5 rows and the current image at row 2, count becomes 3
                             // and 5 > 4 keeps Next enabled; at row 3 count becomes 4 and both
                             // buttons are disabled.
@@ -227,9 +227,9 @@ namespace velbeRex
                             _toolbarButtonPrev.Enabled = true;
                             _toolbarButtonFirst.Enabled = true;
                             _toolBartextBoxAktuellerIndex.Text = (count + 1).ToString();
-                            // Here the grid row index is passed to JumpToImage, while ShowFirst
-                            // and ShowLast pass the value read from column 0.
-                            JumpToImage(count);
+                            // Column 0 of the new row holds the image position that JumpToImage
+                            // takes, as in ShowFirst and ShowLast.
+                            JumpToImage(Convert.ToInt32(_gridBilder.Rows[count].Cells[0].Value));
                         }
                     }
                     else
@@ -256,17 +256,17 @@ namespace velbeRex
                 if (_bFilter)
                 {
                     int count;
-                    // Moves one row back; Prev and First are enabled only while count stays above
-                    // 1.
-                    if (PositionOfCurrentImage(out count))
+                    // Moves one row back; Prev and First are enabled only while a row stays before
+                    // the new one.
+                    if (_gridBilder.CurrentCell != null && _gridBilder.CurrentCell.RowIndex > 0)
                     {
-                        count--;
+                        count = _gridBilder.CurrentCell.RowIndex - 1;
                         _toolbarButtonNext.Enabled = true;
                         _toolBarButtonLast.Enabled = true;
-                        _toolbarButtonPrev.Enabled = (count > 1);
-                        _toolbarButtonFirst.Enabled = (count > 1);
+                        _toolbarButtonPrev.Enabled = (count > 0);
+                        _toolbarButtonFirst.Enabled = (count > 0);
                         _toolBartextBoxAktuellerIndex.Text = (count + 1).ToString();
-                        JumpToImage(count);
+                        JumpToImage(Convert.ToInt32(_gridBilder.Rows[count].Cells[0].Value));
                     }
                 }
                 else
@@ -559,12 +559,13 @@ namespace velbeRex
         private void GeonamesBesorgenService()
         {
             // Waits on the UI thread until the previous lookup has stopped, sleeping 100 ms per
-            // loop; the interface freezes meanwhile, and a worker that never checks for
-            // cancellation keeps this loop running.
+            // loop; the worker is marked finished by a message to this thread, so the messages
+            // are processed while waiting.
             while (_geoNamesService.IsBusy)
             {
                 _geoNamesService.CancelAsync();
                 Thread.Sleep(100);
+                Application.DoEvents();
             }
             _statusBarIconGeoNames.Visible = true;
             _geoNamesService.RunWorkerAsync();

@@ -567,15 +567,13 @@ namespace velbeRex
                         // Volatile Tabellen benutzen jetzt den Grid-Index
                         // (ab V1.0.2 - Mitteilung 07/07)
                         iIndexNeu = Convert.ToInt32(_toolBartextBoxAktuellerIndex.Text) - 1;
-                        // Row 0 is rejected by this check, so the first filtered image cannot be
-                        // reached by typing 1.
-                        if (iIndexNeu > 0 && iIndexNeu < _gridBilder.Rows.Count)
+                        if (iIndexNeu >= 0 && iIndexNeu < _gridBilder.Rows.Count)
                         {
                             string iDbIndex = _gridBilder.Rows[iIndexNeu].Cells[0].Value.ToString();
                             this._toolbarButtonNext.Enabled = this._gridBilder.Rows.Count > (iIndexNeu + 1);
                             this._toolBarButtonLast.Enabled = this._gridBilder.Rows.Count > (iIndexNeu + 1);
-                            this._toolbarButtonPrev.Enabled = (iIndexNeu) > 1;
-                            this._toolbarButtonFirst.Enabled = (iIndexNeu) > 1;
+                            this._toolbarButtonPrev.Enabled = (iIndexNeu) > 0;
+                            this._toolbarButtonFirst.Enabled = (iIndexNeu) > 0;
                             this._toolBartextBoxAktuellerIndex.Text = iIndexNeu.ToString();
                             this.JumpToImage(Convert.ToInt32(iDbIndex));
                             // The box is set again after the jump because opening the image may
@@ -712,7 +710,7 @@ namespace velbeRex
         // verändern des Unschaerfefaktor (Field Min/Max Value ToolStripTextBox und Reset jeweils auch ein changed, daher die Wertabfrage, bevor die Aktualisierung gestartet wird.
         private void AenderungUnschaerfe()
         {
-            // Non-numeric text throws here and is not caught.
+            // Non-numeric text throws here; the LostFocus handler catches it and restores the value.
             int iNeuerUnschaerfeWert = Convert.ToInt32(_toolBarTextboxUnschaerfe.Text);
             // Reset and min/max changes also fire the change event, so the links are recalculated
             // only when the value differs.
@@ -1121,8 +1119,8 @@ namespace velbeRex
 
         private void btnClose_Click(object sender, EventArgs e)
         {
-            if (ApplicationExit())
-                Application.Exit();
+            // Closing asks through OnClosing; Application.Exit would ask a second time.
+            Close();
         }
         #endregion
 

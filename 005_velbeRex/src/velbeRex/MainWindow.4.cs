@@ -134,8 +134,10 @@ namespace velbeRex
         private void ExifDatenSchreibenServiceReady(object sender, RunWorkerCompletedEventArgs e)
         {
             // This runs after completion, cancellation or an exception alike, so the progress
-            // dialog always closes.
+            // dialog always closes; an exception is reported.
             _fortschrittsDialog.Close();
+            if (e.Error != null)
+                MessageBox.Show(e.Error.Message);
         }
 
         #endregion
@@ -200,10 +202,9 @@ namespace velbeRex
                             }
                             else
                             {
-                                // A single failed web lookup ends the whole run as cancelled. Rows
-                                // already filled keep their place names.
-                                e.Cancel = true;
-                                break;
+                                // A failed web lookup ends the web lookups of this run; the
+                                // remaining rows still get their local names.
+                                _hasGeoNamesService = false;
                             }
                         }
                     }
@@ -221,6 +222,7 @@ namespace velbeRex
                 if (worker != null && worker.CancellationPending)
                 {
                     e.Cancel = true;
+                    break;
                 }
             }
         }

@@ -390,10 +390,10 @@ namespace velbeRex
                         XmlDocument doc = new XmlDocument();
                         doc.Load(new StringReader(strResp));
                         // Only the first geoname element in the response is used. If the response
-                        // has none, node is null, the general catch below turns the service off,
-                        // and false is returned.
+                        // has none, no place is near and the name stays empty.
                         XmlNode node = doc.SelectSingleNode("//geonames/geoname/name");
-                        ortsName = node.InnerText;
+                        if (node != null)
+                            ortsName = node.InnerText;
                         bRet = true;
                     }
                 }

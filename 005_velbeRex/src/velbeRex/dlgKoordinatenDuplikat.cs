@@ -268,7 +268,7 @@ namespace velbeRex
 					bool isOsten;
 
 					// Coord must be set before OK. Otherwise this throws and the catch below
-					// swallows the exception.
+					// reports it.
 					_cord.GetDM(out latDeg, out latMin, out isNorden, out lonDeg, out lonMin, out isOsten);
 
 					while (anfangsdatum < enddatum)
@@ -303,8 +303,11 @@ namespace velbeRex
 					}
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				// The dialog stays open, so the OK button's result does not report a written file.
+				MessageBox.Show(ex.Message);
+				DialogResult = DialogResult.None;
 				return;
 			}
 			Close();
