@@ -32,8 +32,8 @@ class Handler(BaseHTTPRequestHandler):
         q = parse_qs(url.query)
         try:
             lat, lng, radius = float(q["lat"][0]), float(q["lng"][0]), float(q.get("radius", ["300"])[0])
-            nah = [o for o in ORTE if km(lat, lng, o[1], o[2]) <= radius]
-            body = "<geoname><name>%s</name></geoname>" % escape(min(nah, key=lambda o: km(lat, lng, o[1], o[2]))[0]) if nah else ""
+            weite, name = min((km(lat, lng, o[1], o[2]), o[0]) for o in ORTE)
+            body = "<geoname><name>%s</name></geoname>" % escape(name) if weite <= radius else ""
         except (KeyError, ValueError):
             body = '<status message="invalid lat/lng" value="14"/>'
         data = ('<?xml version="1.0" encoding="UTF-8"?>\n<geonames>%s</geonames>\n' % body).encode("utf-8")
