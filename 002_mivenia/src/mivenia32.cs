@@ -29,13 +29,13 @@ namespace mivenia {
 		public static string GetMiveniaPath(){
 			string miveniaPath = "";
 			string tmpPath ="";
-			string testStr;
+			string assemblyLocation;
 			RegistryKey key;
 
 			// 1. zuerst im Programmverzechnis suchen
 			try{    
-				testStr = System.Reflection.Assembly.GetExecutingAssembly().Location;
-				tmpPath = System.IO.Directory.GetParent(testStr).ToString();
+				assemblyLocation = System.Reflection.Assembly.GetExecutingAssembly().Location;
+				tmpPath = System.IO.Directory.GetParent(assemblyLocation).ToString();
 				if(File.Exists(tmpPath + "\\" + MIVENIA_DLL)){
 					tmpPath += "\\" + MIVENIA_DLL;
 				}
@@ -56,7 +56,7 @@ namespace mivenia {
 					if(File.Exists(tmpPath) == false){
 						// Falls back to the parent of the program folder when the config path
 						// lacks the DLL or no "pixafepath" entry is given.
-						tmpPath = System.IO.Directory.GetParent(testStr).ToString();
+						tmpPath = System.IO.Directory.GetParent(assemblyLocation).ToString();
 						tmpPath = System.IO.Directory.GetParent(tmpPath).ToString();
 						tmpPath += "\\" + MIVENIA_DLL;
 					}
