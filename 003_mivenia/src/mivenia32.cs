@@ -190,10 +190,8 @@ namespace mivenia
 		{
 			if(!_bMiveniaDLLLoaded) 
 				return false;
-			int iRet = export();
-
 			// The native export signals success with 0.
-			return iRet==0?true:false;
+			return export() == 0;
 		
 		}
 
