@@ -191,12 +191,12 @@ namespace mivenia
 			LoadLibraryEx(strPath, System.IntPtr.Zero, 0x8);
 		}
 
-		public static bool GetZusatzdateien(string path, ref int count, ref string out1, ref string out2)
+		public static bool GetZusatzdateien(string path, ref int count, ref string pathZusatzdatei1, ref string pathZusatzdatei2)
 		{
 			Int64 countInZusatz=0;
-			// The native return code is discarded; only the count decides the result, and out1 and
-			// out2 are left as the library set them.
-			Zusatzdateien(path, ref countInZusatz, ref out1, ref out2);
+			// The native return code is discarded; only the count decides the result, and
+			// pathZusatzdatei1 and pathZusatzdatei2 are left as the library set them.
+			Zusatzdateien(path, ref countInZusatz, ref pathZusatzdatei1, ref pathZusatzdatei2);
 			// The 64-bit count is narrowed to int; values above Int32.MaxValue would wrap.
 			count = (int)countInZusatz;
 			if(countInZusatz>0)
