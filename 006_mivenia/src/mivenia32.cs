@@ -121,14 +121,14 @@ namespace mivenia
             }
 
             // picdb.dll nicht im Ablauf. Also in die Registry schauen!
-            Microsoft.Win32.RegistryKey currentUserKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\mivenia", false);
+            Microsoft.Win32.RegistryKey localMachineKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\mivenia", false);
             // If the key or value is missing, sPath keeps its earlier value, or becomes just
             // "\picdb.dll" when the value is null, and the existence check below then fails.
-            if (currentUserKey != null)
+            if (localMachineKey != null)
             {
-                 sPath = (String)currentUserKey.GetValue("Programmverzeichnis");
+                 sPath = (String)localMachineKey.GetValue("Programmverzeichnis");
                 sPath += @"\" + MIVENIA_DLL;
-                currentUserKey.Close();
+                localMachineKey.Close();
             }
             if ( !File.Exists(sPath) )                               // Immer noch nicht!
             {
@@ -157,7 +157,7 @@ namespace mivenia
             // 8 makes the loader search the folder of that path for the library's own
             // dependencies. The returned handle is not checked; a failed load shows up later as
             // DllNotFoundException.
-            LoadLibraryEx(sPath, IntPtr.Zero, (int)(  0x00000008 /*LOAD_WITH_ALTERED_SEARCH_PATH*/));
+            LoadLibraryEx(sPath, IntPtr.Zero, 0x00000008 /*LOAD_WITH_ALTERED_SEARCH_PATH*/);
         }
 
 
@@ -169,12 +169,11 @@ namespace mivenia
             get
             {
                 long nCount = 0;
-                Int32 nError = 0;
                 String sCount = "0";
                 try
                 {
                     // The native return code is not checked; only the count is reported.
-                    nError = getCountMarked(ref nCount);
+                    getCountMarked(ref nCount);
                     sCount = nCount.ToString();
                 }
                 catch (Exception)
@@ -193,7 +192,6 @@ namespace mivenia
 
         public static Boolean Query(String Anfrage, ref long nCountFound)
         {
-            long nCount = 0;
             Int32 nError = 0;
             Boolean bOK = false;
             try
