@@ -337,16 +337,16 @@ namespace Coordinates {
 		}
 
 		private static double ConvertTodouble(string numericStr, IFormatProvider provider) {
-			double num = 0.0;
+			double value = 0.0;
 			try {
 				// Unparsable text becomes 0 silently.
-				num = Convert.ToDouble(numericStr, provider);
+				value = Convert.ToDouble(numericStr, provider);
 			}
 			catch (Exception) {
 
 			}
 
-			return num;
+			return value;
 		}
 
         /// <summary>

@@ -239,16 +239,16 @@ namespace EXIFLib
                     if (longitude is Rational[])
                     {
                         Rational[] lonr = (Rational[])longitude;
-                        Rational[] his = (Rational[])latitude;
+                        Rational[] latr = (Rational[])latitude;
                         // Each component is numerator divided by denominator, e.g. 30/1, 15/1,
                         // 4523/100 give 30, 15, 45.23. A zero denominator yields Infinity or NaN,
                         // not an exception, so it is not caught here.
                         longituderational[0] = (double)lonr[0].Numerator / (double)lonr[0].Denominator;
                         longituderational[1] = (double)lonr[1].Numerator / (double)lonr[1].Denominator;
                         longituderational[2] = (double)lonr[2].Numerator / (double)lonr[2].Denominator;
-                        latituderational[0] = (double)his[0].Numerator / (double)his[0].Denominator;
-                        latituderational[1] = (double)his[1].Numerator / (double)his[1].Denominator;
-                        latituderational[2] = (double)his[2].Numerator / (double)his[2].Denominator;
+                        latituderational[0] = (double)latr[0].Numerator / (double)latr[0].Denominator;
+                        latituderational[1] = (double)latr[1].Numerator / (double)latr[1].Denominator;
+                        latituderational[2] = (double)latr[2].Numerator / (double)latr[2].Denominator;
                     }
                     else
                     {
@@ -350,10 +350,10 @@ namespace EXIFLib
             // Lese originale EXIF-Daten aus der Quelldatei
             ExifParser exparser = new ExifParser();
             IptcParser ipparser = new IptcParser();
-            FileStream outStream = null;
+            FileStream srcStream = null;
 
             // Die Quelldatei bleibt während der Übertragung zum Lesen geöffnet
-            using (outStream = new FileStream(fileNameSrc, FileMode.Open, FileAccess.Read, FileShare.Read))
+            using (srcStream = new FileStream(fileNameSrc, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 // Liest die vorhandenen EXIF-Daten der Quelldatei
                 ExifCollection ec = exparser.ParseFromImage(fileNameSrc);

@@ -32,10 +32,10 @@ namespace velbeRex {
         /// including uppercase "DE", yields EN.
         /// </summary>
         public static ISOCode String2ISOCode(string languageCode) {
-            string str;
+            string shortCode;
             // A code shorter than two characters has no prefix to compare and yields EN.
-            if ((str = languageCode.Length < 2 ? null : languageCode.Substring(0, 2)) != null) {
-                switch (str) {
+            if ((shortCode = languageCode.Length < 2 ? null : languageCode.Substring(0, 2)) != null) {
+                switch (shortCode) {
                     case "de":
                         return ISOCode.DE;
 

@@ -40,11 +40,11 @@ namespace velbeRex
                 else
                 {
 
-                    Coordinates.Coordinate cord2;
-                    if (this.GetCoordinate(ed.EXIFDate, out cord2))
+                    Coordinates.Coordinate cord;
+                    if (this.GetCoordinate(ed.EXIFDate, out cord))
                     {
-                        this._mapCoord2Path[ip.Path] = cord2;
-                        this._mapPath2Coord[this.MakeKey(cord2.LongitudeAsString, cord2.LatitudeAsString)] = ip.Path;
+                        this._mapCoord2Path[ip.Path] = cord;
+                        this._mapPath2Coord[this.MakeKey(cord.LongitudeAsString, cord.LatitudeAsString)] = ip.Path;
                         anzahlZuordnungen++;
                     }
                 }
@@ -523,14 +523,14 @@ namespace velbeRex
         {
             get
             {
-                List<string> orte = new List<string>();
-                foreach (string ort in this._lstBilddatum)
+                List<string> daten = new List<string>();
+                foreach (string datum in this._lstBilddatum)
                 {
-                    orte.Add(ort);
+                    daten.Add(datum);
                 }
 
-                orte.Sort();
-                return orte;
+                daten.Sort();
+                return daten;
             }
         }
 
@@ -538,7 +538,7 @@ namespace velbeRex
         /// The result is a comma-separated list of every place whose radius contains the point,
         /// plus any stored geo name. The trailing comma is cut off only when something matched.
         /// </summary>
-        public Boolean OrteZuKooridnate(Coordinates.Coordinate cord, out string lstOrte)
+        public Boolean OrteZuKoordinate(Coordinates.Coordinate cord, out string lstOrte)
         {
             lstOrte = "";
             Boolean bRueckgabe = false;

@@ -76,10 +76,10 @@ namespace velbeRex
          **/
         public Boolean GetCoordinate(DateTime date, out Coordinates.Coordinate cordReturn, Boolean bEvents)
         {
-            Boolean oldEvenNewValue = this._fireEvents;
+            Boolean fireEventsBefore = this._fireEvents;
             this._fireEvents = bEvents;
             Boolean bRueck = this.GetCoordinate(date, out cordReturn);
-            this._fireEvents = oldEvenNewValue;
+            this._fireEvents = fireEventsBefore;
             return bRueck;
         }
         public Boolean GetCoordinate(DateTime dateIn, out Coordinates.Coordinate cordReturn)
@@ -213,12 +213,12 @@ namespace velbeRex
 
             return bRueckgabe;
         }
-        public Boolean GetLastCoordinate(out Coordinates.Coordinate cordNext)
+        public Boolean GetLastCoordinate(out Coordinates.Coordinate cordLast)
         {
             // At least one coordinate is required, because position 0 is never a key in
             // _mapCoord2Position.
             this._idxArrCoordsCurrent = this._lstCoordinates.Count;
-            cordNext = this._mapCoord2Position[this._idxArrCoordsCurrent];
+            cordLast = this._mapCoord2Position[this._idxArrCoordsCurrent];
             this.FireEventForCoordinates(true);
             return true;
         }
@@ -260,10 +260,10 @@ namespace velbeRex
 
             return bRueckgabe;
         }
-        public Boolean GetFirstCoordinate(out Coordinates.Coordinate cordPrev)
+        public Boolean GetFirstCoordinate(out Coordinates.Coordinate cordFirst)
         {
             this._idxArrCoordsCurrent = 1;
-            cordPrev = this._mapCoord2Position[this._idxArrCoordsCurrent];
+            cordFirst = this._mapCoord2Position[this._idxArrCoordsCurrent];
             this.FireEventForCoordinates(true);
             return true;
         }

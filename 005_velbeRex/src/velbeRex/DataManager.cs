@@ -138,7 +138,7 @@ namespace velbeRex
         private bool _fireEvents = true;
 
         /* Was wird iteriert? Bilder oder Koordinaten? */
-        private ScrollSet _srollSet = ScrollSet.Koordinaten;
+        private ScrollSet _scrollSet = ScrollSet.Koordinaten;
 
 
         /* Zugriff auf die Ortsdefinitionen */
@@ -172,11 +172,11 @@ namespace velbeRex
             set 
             { 
                 // The event fires only on an actual change, and before the new value is stored.
-                if(this._srollSet != value && ScrollsetChangedEvent != null)
+                if(this._scrollSet != value && ScrollsetChangedEvent != null)
                     ScrollsetChangedEvent(value); 
-                this._srollSet = value; 
+                this._scrollSet = value; 
             }
-            get { return this._srollSet; }
+            get { return this._scrollSet; }
         }
 
         public double Distance

@@ -100,7 +100,7 @@ namespace velbeRex {
             this._tbbPan.Name = "_tbbPan";
             this._tbbPan.Size = new System.Drawing.Size(23, 22);
             this._tbbPan.Text = "toolStripButton3";
-            this._tbbPan.Click += new System.EventHandler(this.tsBtnPan);
+            this._tbbPan.Click += new System.EventHandler(this._tbbPan_Click);
             // 
             // toolStripSeparator1
             // 
@@ -115,7 +115,7 @@ namespace velbeRex {
             this._tbbFitImage.Name = "_tbbFitImage";
             this._tbbFitImage.Size = new System.Drawing.Size(23, 22);
             this._tbbFitImage.Text = "toolStripButton2";
-            this._tbbFitImage.Click += new System.EventHandler(this.tsBtnPointer);
+            this._tbbFitImage.Click += new System.EventHandler(this._tbbFitImage_Click);
             // 
             // _tbbOriginalgroesse
             // 
@@ -135,7 +135,7 @@ namespace velbeRex {
             this._tbbZoom.Name = "_tbbZoom";
             this._tbbZoom.Size = new System.Drawing.Size(23, 22);
             this._tbbZoom.Text = "toolStripButton1";
-            this._tbbZoom.Click += new System.EventHandler(this.tsBtnZoom);
+            this._tbbZoom.Click += new System.EventHandler(this._tbbZoom_Click);
             // 
             // _tbbMagnifier
             // 
@@ -145,7 +145,7 @@ namespace velbeRex {
             this._tbbMagnifier.Name = "_tbbMagnifier";
             this._tbbMagnifier.Size = new System.Drawing.Size(23, 22);
             this._tbbMagnifier.Text = "toolStripButton1";
-            this._tbbMagnifier.Click += new System.EventHandler(this.toolStripButton1_Click);
+            this._tbbMagnifier.Click += new System.EventHandler(this._tbbMagnifier_Click);
             // 
             // statusStrip1
             // 

@@ -37,14 +37,14 @@ namespace velbeRex
 
         private Dictionary<string, bool> _mapLabelShown = new Dictionary<string, bool>(); 
 
-        public DlgTrackView(DataManager c, string track, bool bIsOnline, bool bKartentypWaehlbar,
+        public DlgTrackView(DataManager dataManager, string track, bool bIsOnline, bool bKartentypWaehlbar,
                                 bool bSuchfunktion, bool bPositionenMarkieren)
         {
             this.InitializeComponent();
 
             getResources();
 
-            _dataManager = c;
+            _dataManager = dataManager;
             
             _track = track;
 
@@ -336,7 +336,7 @@ namespace velbeRex
         private void MarkPoint(Coordinate cord, Canvas myCanvas, Point pt)
         {
             string ort = null;
-            if (_dataManager.OrteZuKooridnate(cord, out ort))
+            if (_dataManager.OrteZuKoordinate(cord, out ort))
             {
                 AtalaPen pen = new AtalaPen(Color.Red, 1);
                 // Offset by half the 8-pixel size so the circle is centred on pt. The photo square
@@ -368,24 +368,24 @@ namespace velbeRex
             }
         }
 
-        private void tsBtnZoom(object sender, EventArgs e)
+        private void _tbbZoom_Click(object sender, EventArgs e)
         {
             _imageViewer.AutoZoom = AutoZoomMode.None;
             _imageViewer.MouseTool = MouseToolType.ZoomArea;
         }
 
-        private void tsBtnPointer(object sender, EventArgs e)
+        private void _tbbFitImage_Click(object sender, EventArgs e)
         {
             _imageViewer.AutoZoom = AutoZoomMode.BestFit;
             _imageViewer.MouseTool = MouseToolType.None;
         }
 
-        private void tsBtnPan(object sender, EventArgs e)
+        private void _tbbPan_Click(object sender, EventArgs e)
         {
             _imageViewer.MouseTool = MouseToolType.Pan;
         }
 
-        private void toolStripButton1_Click(object sender, EventArgs e)
+        private void _tbbMagnifier_Click(object sender, EventArgs e)
         {
             _imageViewer.MouseTool = MouseToolType.Magnifier;
         }
@@ -433,7 +433,7 @@ namespace velbeRex
                     sw.WriteLine("map.setCenter(new GLatLng(" + cord0.LatitudeAsString + "," + cord0.LongitudeAsString + "), " + _dataManager.ZoomFactorMap + ");");
                     sw.WriteLine("var polyline = new GPolyline([");
 
-                    List<string> orte = new List<string>();
+                    List<string> markierungen = new List<string>();
                     bool first = true;
                     foreach (Coordinate cord in coords)
                     {
@@ -456,7 +456,7 @@ namespace velbeRex
                             {
                                 // Collected here and written after the polyline array is closed,
                                 // since they cannot sit inside it.
-                                orte.Add("map.addOverlay(new GMarker(new GLatLng(" + cord.LatitudeAsString + "," + cord.LongitudeAsString + ")));");
+                                markierungen.Add("map.addOverlay(new GMarker(new GLatLng(" + cord.LatitudeAsString + "," + cord.LongitudeAsString + ")));");
                             }
                             cord0 = c;
                         }
@@ -464,9 +464,9 @@ namespace velbeRex
                     sw.WriteLine("],\"#ff0000\",8);map.addOverlay(polyline);");
                     if (_bPositionenMarkieren)
                     {
-                        foreach (string ort in orte)
+                        foreach (string markierung in markierungen)
                         {
-                            sw.WriteLine(ort);
+                            sw.WriteLine(markierung);
                         }
                     }
                     if (_bKartentypWaehlbar)

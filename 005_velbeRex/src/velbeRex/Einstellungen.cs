@@ -15,7 +15,7 @@ namespace velbeRex {
     private int _nTimeOutGeoNameService = 10;
     private int _nZoomLevel = 12;
     private int _nUnschaerfe = 30;
-    private int _nKatentyp = 2;
+    private int _nKartentyp = 2;
     private int _nStepDistance = 50;
     private string _sGeoNamesService = "http://ws.geonames.org/findNearbyPlaceName";
 
@@ -57,7 +57,7 @@ namespace velbeRex {
 
     public int Kartentyp {
       get {
-        return _nKatentyp;
+        return _nKartentyp;
       }
     }
 
@@ -145,10 +145,10 @@ namespace velbeRex {
       catch (Exception) {
       }
       try {
-        _nKatentyp = (int)reader.GetValue("Maptype", typeof(int));
+        _nKartentyp = (int)reader.GetValue("Maptype", typeof(int));
         // Only map types 1, 2 and 3 are valid; everything else is 2.
-        if (_nKatentyp != 1 && _nKatentyp != 2 && _nKatentyp != 3) {
-          _nKatentyp = 2;
+        if (_nKartentyp != 1 && _nKartentyp != 2 && _nKartentyp != 3) {
+          _nKartentyp = 2;
         }
       }
       catch (Exception) {

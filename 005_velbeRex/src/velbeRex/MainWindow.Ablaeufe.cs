@@ -149,10 +149,10 @@ namespace velbeRex
                 // appears.
                 if (_dataManager.GetOrt(ortwahl.Auswahl, out ort))
                 {
-                    int ii = 0;
-                    if (_dataManager.GetCoordinatePosition(ort.Zentrum, out ii))
+                    int position = 0;
+                    if (_dataManager.GetCoordinatePosition(ort.Zentrum, out position))
                     {
-                        if (_dataManager.GetCoordinate(ii))
+                        if (_dataManager.GetCoordinate(position))
                         {
                             ShowCurrentPosition(true);
                         }
@@ -505,7 +505,7 @@ namespace velbeRex
 
                 // Called directly, not as an event, so the title bar picks up the new language as
                 // well.
-                _cordManager_CountItemsChangedEvent_ThreadSafe();//Titelzeile aktualisieren!
+                _dataManager_CountItemsChangedEvent_ThreadSafe();//Titelzeile aktualisieren!
             }
             catch (Exception ex)
             {
@@ -577,58 +577,58 @@ namespace velbeRex
         /// Posts to the UI thread when called from a worker; the value picks one of nine icons in
         /// steps of 12.5.
         /// </summary>
-        private void UpdateGeonamesFortschrittsmelder(int process)
+        private void UpdateGeonamesFortschrittsmelder(int fortschritt)
         {
             if (_statusBar.InvokeRequired)
             {
-                _statusBar.BeginInvoke(new UpdateGeonamesFortschrittsmelder_Delegate(UpdateGeonamesFortschrittsmelder), new object[] { process });
+                _statusBar.BeginInvoke(new UpdateGeonamesFortschrittsmelder_Delegate(UpdateGeonamesFortschrittsmelder), new object[] { fortschritt });
             }
             else
             {
-                if (process == 0)
+                if (fortschritt == 0)
                 {
                     _statusBarIconGeoNames.Image = global::velbeRex.Properties.Resources.Radius_0;
                 }
 
                 // The bands do not meet: exactly 12.5, 37.5, 62.5 and 87.5 are never matched and
-                // keep the previous icon. Since process is an int those values never arrive
+                // keep the previous icon. Since fortschritt is an int those values never arrive
                 // anyway.
-                if (process > 0 && process < 12.5)
+                if (fortschritt > 0 && fortschritt < 12.5)
                 {
                     _statusBarIconGeoNames.Image = global::velbeRex.Properties.Resources.Radius_12_5;
                 }
 
-                if (process > 12.5 && process < 25)
+                if (fortschritt > 12.5 && fortschritt < 25)
                 {
                     _statusBarIconGeoNames.Image = global::velbeRex.Properties.Resources.Radius_25;
                 }
 
-                if (process >= 25 && process < 37.5)
+                if (fortschritt >= 25 && fortschritt < 37.5)
                 {
                     _statusBarIconGeoNames.Image = global::velbeRex.Properties.Resources.Radius_37_5;
                 }
 
-                if (process > 37.5 && process < 50)
+                if (fortschritt > 37.5 && fortschritt < 50)
                 {
                     _statusBarIconGeoNames.Image = global::velbeRex.Properties.Resources.Radius_50;
                 }
 
-                if (process >= 50 && process < 62.5)
+                if (fortschritt >= 50 && fortschritt < 62.5)
                 {
                     _statusBarIconGeoNames.Image = global::velbeRex.Properties.Resources.Radius_62_5;
                 }
 
-                if (process > 62.5 && process < 75)
+                if (fortschritt > 62.5 && fortschritt < 75)
                 {
                     _statusBarIconGeoNames.Image = global::velbeRex.Properties.Resources.Radius_75;
                 }
 
-                if (process >= 75 && process < 87.5)
+                if (fortschritt >= 75 && fortschritt < 87.5)
                 {
                     _statusBarIconGeoNames.Image = global::velbeRex.Properties.Resources.Radius_87_5;
                 }
 
-                if (process > 87.5)
+                if (fortschritt > 87.5)
                 {
                     _statusBarIconGeoNames.Image = global::velbeRex.Properties.Resources.Radius_100;
                 }

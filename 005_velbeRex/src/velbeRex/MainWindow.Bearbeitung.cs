@@ -376,11 +376,11 @@ namespace velbeRex
             int iRow = _gridCoordinates.CurrentCell.RowIndex;
             if (iRow < 0 || iRow >= _gridCoordinates.Rows.Count)
                 return;
-            DataGridViewRow dsc = _gridCoordinates.Rows[iRow];
+            DataGridViewRow row = _gridCoordinates.Rows[iRow];
             // Column 0 holds the data manager's one-based coordinate index, not the grid row
             // index.
-            int index = Convert.ToInt32(dsc.Cells[0].Value);
-            UhrzeitAnzeige = dsc.Cells[1].Value.ToString();
+            int index = Convert.ToInt32(row.Cells[0].Value);
+            UhrzeitAnzeige = row.Cells[1].Value.ToString();
             SetOnline();
             Coordinates.Coordinate cord;
             if (_dataManager.GetCoordinate(index, out cord, false))
@@ -437,13 +437,13 @@ namespace velbeRex
                         // leaving the original unchanged.
                         string pathtarget = _folderBrowserDialog.SelectedPath + "\\" + filename;
                         File.Copy(picpath, pathtarget, true);
-                        Coordinates.Coordinate Cord;
-                        if (_dataManager.GetCoord2Path(picpath, out Cord))
+                        Coordinates.Coordinate cord;
+                        if (_dataManager.GetCoord2Path(picpath, out cord))
                         {
                             string ortsname = "";
                             // The place name stays empty when no place matches the coordinate.
-                            _dataManager.OrteZuKooridnate(Cord, out ortsname);
-                            EXIFLib.EXIFData.TransferGPSData(picpath, pathtarget, Cord, ortsname);
+                            _dataManager.OrteZuKoordinate(cord, out ortsname);
+                            EXIFLib.EXIFData.TransferGPSData(picpath, pathtarget, cord, ortsname);
                         }
                     }
                 }
@@ -499,11 +499,11 @@ namespace velbeRex
         {
             if (iRow < 0 || iRow >= _gridCoordinates.Rows.Count)
                 return;
-            DataGridViewRow dsc = _gridCoordinates.Rows[iRow];
+            DataGridViewRow row = _gridCoordinates.Rows[iRow];
             // Column 0 is the manager's coordinate index; the map is shown for that index, not for
             // the grid row.
-            int runindex = Convert.ToInt32(dsc.Cells[0].Value);
-            string Uhrzeit = dsc.Cells[1].Value.ToString();
+            int runindex = Convert.ToInt32(row.Cells[0].Value);
+            string Uhrzeit = row.Cells[1].Value.ToString();
             UhrzeitAnzeige = Uhrzeit;
             SetOnline();
             ShowMap2Position(runindex, bReiterwechsel);
@@ -815,15 +815,15 @@ namespace velbeRex
                 int count = 0;
                 // Columns are written in grid order and joined by "|", the same format the reader
                 // expects; an empty cell throws.
-                foreach (DataGridViewRow dsc in _gridOrte.Rows)
+                foreach (DataGridViewRow row in _gridOrte.Rows)
                 {
                     string line = "";
-                    foreach (DataGridViewCell o in dsc.Cells)
+                    foreach (DataGridViewCell cell in row.Cells)
                     {
                         if (line.Length > 0)
-                            line = line + @"|" + o.Value.ToString();
+                            line = line + @"|" + cell.Value.ToString();
                         else
-                            line = o.Value.ToString();
+                            line = cell.Value.ToString();
                     }
                     file.WriteLine(line);
                     count++;
@@ -1076,12 +1076,12 @@ namespace velbeRex
         }
         #endregion
         #region Zusatzevents auf externen Dateien
-        void _cordManager_CountItemsChangedEvent_ThreadSafe()
+        void _dataManager_CountItemsChangedEvent_ThreadSafe()
         {
             // vom eigenen Thread aufgerufen
             if (this.MainMenuStrip.InvokeRequired)
             {
-                this.MainMenuStrip.BeginInvoke(new MethodInvoker(_cordManager_CountItemsChangedEvent_ThreadSafe));
+                this.MainMenuStrip.BeginInvoke(new MethodInvoker(_dataManager_CountItemsChangedEvent_ThreadSafe));
                 return;
             }
             // Counts of zero show an empty label; emptying the coordinate list is only offered
@@ -1127,7 +1127,7 @@ namespace velbeRex
         #region Navigationsbearbeitung
 
         // Merkmalsänderung der Index-/Position-Einstellung
-        private void _cordManager_PositionChangedEvent(bool bPrevImage, bool bNextImage, bool bPrevCoord, bool bNextCoord)
+        private void _dataManager_PositionChangedEvent(bool bPrevImage, bool bNextImage, bool bPrevCoord, bool bNextCoord)
         {
             _bPrevImage = bPrevImage;
             _bNextImage = bNextImage;

@@ -112,7 +112,7 @@ namespace velbeRex
                 if (_dataManager.GetCoord2Path(path, out coordinate))
                 {
                     string orte;
-                    _dataManager.OrteZuKooridnate(coordinate, out orte);
+                    _dataManager.OrteZuKoordinate(coordinate, out orte);
                     // write exif-meta-data from original image path into new image path
                     EXIFData.TransferGPSData(path, pathcopy, coordinate, orte);
                 }
@@ -179,7 +179,7 @@ namespace velbeRex
                     {
                         // get individual locations (names of rivers, hills, cities, ...)
                         string individualLocations;
-                        if (!_dataManager.OrteZuKooridnate(currentCoordinate, out individualLocations))
+                        if (!_dataManager.OrteZuKoordinate(currentCoordinate, out individualLocations))
                         {
                             // An empty string is stored when no names are found, so every
                             // coordinate that has a picture gets an entry.

@@ -392,32 +392,32 @@ namespace velbeRex
         private void AttachCountChangedEvent()
         {
             // Removing first keeps a second attach from doubling the subscription.
-            _dataManager.CountItemsChangedEvent -= _cordManager_CountItemsChangedEvent;
-            _dataManager.CountItemsChangedEvent += _cordManager_CountItemsChangedEvent;
+            _dataManager.CountItemsChangedEvent -= _dataManager_CountItemsChangedEvent;
+            _dataManager.CountItemsChangedEvent += _dataManager_CountItemsChangedEvent;
         }
 
         private void DetachCountChangedEvent()
         {
-            _dataManager.CountItemsChangedEvent -= _cordManager_CountItemsChangedEvent;
+            _dataManager.CountItemsChangedEvent -= _dataManager_CountItemsChangedEvent;
         }
 
         private void AttachPositionChangedEvent()
         {
-            _dataManager.PositionChangedEvent -= _cordManager_PositionChangedEvent;
-            _dataManager.PositionChangedEvent += _cordManager_PositionChangedEvent;
+            _dataManager.PositionChangedEvent -= _dataManager_PositionChangedEvent;
+            _dataManager.PositionChangedEvent += _dataManager_PositionChangedEvent;
         }
 
         private void DetachPositionChangedEvent()
         {
-            _dataManager.PositionChangedEvent -= _cordManager_PositionChangedEvent;
+            _dataManager.PositionChangedEvent -= _dataManager_PositionChangedEvent;
         }
 
-        private void _cordManager_CountItemsChangedEvent(int countImages, int countCoordinates, int countOrte)
+        private void _dataManager_CountItemsChangedEvent(int countImages, int countCoordinates, int countOrte)
         {
             _countImages = countImages;
             _countCoordinates = countCoordinates;
             _countOrte = countOrte;
-            _cordManager_CountItemsChangedEvent_ThreadSafe();
+            _dataManager_CountItemsChangedEvent_ThreadSafe();
         }
 
         #endregion

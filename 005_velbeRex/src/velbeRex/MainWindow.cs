@@ -192,8 +192,8 @@ namespace velbeRex
                                         Color.FromArgb(0, Color.Fuchsia));
      
             // create a white page
-            Atalasoft.Imaging.Drawing.Canvas _canvas = new Atalasoft.Imaging.Drawing.Canvas(shadow);
-            _canvas.DrawRectangle(new Rectangle(0,0, shadow.Width - 6, shadow.Height - 6),
+            Atalasoft.Imaging.Drawing.Canvas canvas = new Atalasoft.Imaging.Drawing.Canvas(shadow);
+            canvas.DrawRectangle(new Rectangle(0,0, shadow.Width - 6, shadow.Height - 6),
                                     new Atalasoft.Imaging.Drawing.AtalaPen(Color.Black), 
                                     new Atalasoft.Imaging.Drawing.SolidFill(Color.White));
      
@@ -351,10 +351,10 @@ namespace velbeRex
             IEnumerator<Ortsdefinition> eOrtsdefinitionen = _dataManager.Ortsdefinitionen;
             while (eOrtsdefinitionen.MoveNext())
             {
-                Ortsdefinition o = eOrtsdefinitionen.Current;
+                Ortsdefinition ort = eOrtsdefinitionen.Current;
                 // A row is inserted for each place centre, so every defined place also appears
                 // among the coordinates.
-                InsertGPSPositionIntoGrid(o.Zentrum.LatitudeAsString, o.Zentrum.LongitudeAsString, o.Zentrum);
+                InsertGPSPositionIntoGrid(ort.Zentrum.LatitudeAsString, ort.Zentrum.LongitudeAsString, ort.Zentrum);
             }
         }
 
@@ -384,8 +384,8 @@ namespace velbeRex
                     if (webReq.HaveResponse && WebResp != null)
                     {
                         // Antwort auslesen
-                        StreamReader responseSteamReader = new StreamReader(WebResp.GetResponseStream());
-                        string strResp = responseSteamReader.ReadToEnd();
+                        StreamReader responseStreamReader = new StreamReader(WebResp.GetResponseStream());
+                        string strResp = responseStreamReader.ReadToEnd();
                         // enthaltenden Ortsnamen 
                         XmlDocument doc = new XmlDocument();
                         doc.Load(new StringReader(strResp));
@@ -470,9 +470,9 @@ namespace velbeRex
                     // refresh the coordinates and the map; a name that exists already adds nothing.
                     if (dlgOrte.ShowDialog() == DialogResult.OK && _dataManager.AddOrt(new Ortsdefinition(dlgOrte.Ort, dlgOrte.UmkreisAsdouble, dlgOrte.Zentrum)))
                     {
-                        string[] o = { dlgOrte.Ort, dlgOrte.Laengengrad, dlgOrte.Breitengrad, dlgOrte.Umkreis };
+                        string[] zeile = { dlgOrte.Ort, dlgOrte.Laengengrad, dlgOrte.Breitengrad, dlgOrte.Umkreis };
                         DataGridViewRowCollection rows = _gridOrte.Rows;
-                        rows.Add(o);
+                        rows.Add(zeile);
                         KoordinatenOrteAbgleich();
                         ShowCurrentPosition(true);
                         this.Dirty = true;
@@ -484,9 +484,9 @@ namespace velbeRex
                 DlgOrtsangaben dlgOrte = new DlgOrtsangaben();
                 if (dlgOrte.ShowDialog() == DialogResult.OK && _dataManager.AddOrt(new Ortsdefinition(dlgOrte.Ort, dlgOrte.UmkreisAsdouble, dlgOrte.Zentrum)))
                 {
-                    string[] o = { dlgOrte.Ort, dlgOrte.Laengengrad, dlgOrte.Breitengrad, dlgOrte.Umkreis };
+                    string[] zeile = { dlgOrte.Ort, dlgOrte.Laengengrad, dlgOrte.Breitengrad, dlgOrte.Umkreis };
                     DataGridViewRowCollection rows = _gridOrte.Rows;
-                    rows.Add(o);
+                    rows.Add(zeile);
                     KoordinatenOrteAbgleich();
                     ShowCurrentPosition(true);
                     this.Dirty = true;
@@ -521,8 +521,8 @@ namespace velbeRex
                 {
                     // The raw decoder is asked first, and the registered decoders are only used
                     // when it rejects the stream.
-                    ImageDecoder imageType = _rawDecoder.IsValidFormat(fs) ? _rawDecoder : RegisteredDecoders.GetDecoder(fs);
-                    _imageViewer.Image = imageType.Read(fs, null);
+                    ImageDecoder decoder = _rawDecoder.IsValidFormat(fs) ? _rawDecoder : RegisteredDecoders.GetDecoder(fs);
+                    _imageViewer.Image = decoder.Read(fs, null);
                 }
                 EXIFData exifData = new EXIFData(path);
                 {
@@ -628,13 +628,13 @@ namespace velbeRex
             }
         }
 
-        private void GeoPositionInStatusbarAnzeigen(string latitude, string longitue, string message)
+        private void GeoPositionInStatusbarAnzeigen(string latitude, string longitude, string message)
         {
             _latitudeForMap = latitude;
-            _longitudeForMap = longitue;
+            _longitudeForMap = longitude;
             // Spaces become dashes, presumably for use in the map text.
             _textForMap = message.Replace(' ', '-');
-            Coordinates.Coordinate tmp = new Coordinates.Coordinate(Util.String2Double(latitude), Util.String2Double(longitue));
+            Coordinates.Coordinate tmp = new Coordinates.Coordinate(Util.String2Double(latitude), Util.String2Double(longitude));
             OrteZuKoordinateAnzeigen(tmp);
         }
 

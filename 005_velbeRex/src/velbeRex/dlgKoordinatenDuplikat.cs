@@ -113,7 +113,7 @@ namespace velbeRex
 			InitializeComponent();
 			_txtIntervall.ValueChanged += new EventHandler(_txtIntervall_ValueChanged);
 			_txtZielDatum.TextChanged += new EventHandler(_txtZielDatum_TextChanged);
-			_txtDateiname.TextChanged += new EventHandler(_txtDateiname_TextAlignChanged);
+			_txtDateiname.TextChanged += new EventHandler(_txtDateiname_TextChanged);
 			getResources();
 		}
 		#endregion
@@ -137,7 +137,7 @@ namespace velbeRex
 			_btnOK.Enabled = _txtDateiname.Text.Length > 0 && _txtZielDatum.Text.Length > 0;
 		}
 
-		private void _txtDateiname_TextAlignChanged(object sender, EventArgs e)
+		private void _txtDateiname_TextChanged(object sender, EventArgs e)
 		{
 			EnableOK();
 		}
@@ -279,20 +279,20 @@ namespace velbeRex
 						// differ from the local one.
 						DateTime tmpdt = anfangsdatum.ToUniversalTime();
 
-						string _day = tmpdt.Day >= 10 ? tmpdt.Day.ToString() : "0" + tmpdt.Day.ToString();
-						string _month = tmpdt.Month >= 10 ? tmpdt.Month.ToString() : "0" + tmpdt.Month.ToString();
+						string day = tmpdt.Day >= 10 ? tmpdt.Day.ToString() : "0" + tmpdt.Day.ToString();
+						string month = tmpdt.Month >= 10 ? tmpdt.Month.ToString() : "0" + tmpdt.Month.ToString();
 						// This gives a two-digit year, so 2014 becomes "14". It assumes a
 						// four-digit year.
-						string _year = tmpdt.Year.ToString().Substring(2);
+						string year = tmpdt.Year.ToString().Substring(2);
 
-						string _hour = tmpdt.Hour >= 10 ? tmpdt.Hour.ToString() : "0" + tmpdt.Hour.ToString();
-						string _minute = tmpdt.Minute >= 10 ? tmpdt.Minute.ToString() : "0" + tmpdt.Minute.ToString();
-						string _second = tmpdt.Second >= 10 ? tmpdt.Second.ToString() : "0" + tmpdt.Second.ToString();
+						string hour = tmpdt.Hour >= 10 ? tmpdt.Hour.ToString() : "0" + tmpdt.Hour.ToString();
+						string minute = tmpdt.Minute >= 10 ? tmpdt.Minute.ToString() : "0" + tmpdt.Minute.ToString();
+						string second = tmpdt.Second >= 10 ? tmpdt.Second.ToString() : "0" + tmpdt.Second.ToString();
 
 						// Speed, course and magnetic variation stay empty. The hemisphere letters
 						// come from the GetDM flags and the numbers from the ForLog properties.
-						mySentence = "$GPRMC," + _hour + _minute + _second + ",A," + _cord.LatitudeForLog + "," + (isNorden ? "N" : "S") + "," + _cord.LongitudeForLog + "," + (isOsten ? "E" : "W") + ",,,";
-						mySentence += _day + _month + _year + ",,,*";
+						mySentence = "$GPRMC," + hour + minute + second + ",A," + _cord.LatitudeForLog + "," + (isNorden ? "N" : "S") + "," + _cord.LongitudeForLog + "," + (isOsten ? "E" : "W") + ",,,";
+						mySentence += day + month + year + ",,,*";
 						// The sentence ends in '*' at this point, so the checksum covers
 						// everything before it and is appended after it.
 						cs = GetChecksum(mySentence);

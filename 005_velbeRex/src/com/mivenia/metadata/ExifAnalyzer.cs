@@ -73,8 +73,8 @@ namespace com.mivenia.metadata
         {
             using (LogManager.GetTracer(Logger))
             {
-                var test = EmbeddedToolPath;
-                var toolFile = Path.Combine(test, ToolName);
+                var toolDirectory = EmbeddedToolPath;
+                var toolFile = Path.Combine(toolDirectory, ToolName);
                 if (!File.Exists(toolFile))
                 {
                     Logger.Error("Embedded tool nicht gefunden: " + toolFile);
@@ -564,12 +564,12 @@ namespace com.mivenia.metadata
             {
                 using (LogManager.GetTracer(Logger))
                 {
-                    var latTag = GetTagByNameIgnoreCase("GPSLongitude");
-                    if (!string.IsNullOrEmpty(latTag))
+                    var lonTag = GetTagByNameIgnoreCase("GPSLongitude");
+                    if (!string.IsNullOrEmpty(lonTag))
                     {
                         try
                         {
-                            var values = latTag.Split(' ');
+                            var values = lonTag.Split(' ');
                             // Same layout and parsing rules as GPSLatitude: degrees, a unit word,
                             // minutes and seconds, each with a trailing mark.
                             double[] result = { double.Parse(values[0], CultureInfo.InvariantCulture), double.Parse(values[2].Remove((values[2].Length - 1)), CultureInfo.InvariantCulture), double.Parse(values[3].Remove((values[3].Length - 1)), CultureInfo.InvariantCulture) };
