@@ -169,9 +169,8 @@ namespace Coordinates {
 
                     // Degrees and minutes are padded to two digits each so they join as DDMM.mmmm,
                     // always with a point as decimal separator, whatever the culture.
-                    string sBreitengrad = latDeg.ToString("00", CultureInfo.InvariantCulture) +
+                    return latDeg.ToString("00", CultureInfo.InvariantCulture) +
                         latMin.ToString("00.0#########", CultureInfo.InvariantCulture);
-                    return sBreitengrad;
                 }
                 catch (Exception) {
                     return "??";
@@ -192,9 +191,8 @@ namespace Coordinates {
 
                     // Degrees padded to three and minutes to two digits give DDDMM.mmmm, always with
                     // a point as decimal separator, whatever the culture.
-                    string sLaengengrad = lonDeg.ToString("000", CultureInfo.InvariantCulture) +
+                    return lonDeg.ToString("000", CultureInfo.InvariantCulture) +
                         lonMin.ToString("00.0#########", CultureInfo.InvariantCulture);
-                    return sLaengengrad;
                 }
                 catch (Exception) {
                     return "??";
@@ -575,12 +573,12 @@ namespace Coordinates {
 						+ (15 * b * b/256 + 45 * b * b * b/1024) * Math.Sin(4 * latRad)
 						- (35 * b * b *b/3072) * Math.Sin(6 * latRad));
 
-				double UTMEasting = (double)(k0 * n *
+				double UTMEasting = (k0 * n *
 						(aa + (1- t + c) * aa * aa * aa/6 +
 						(5 - 18 * t + t * t + 72 * c - 58 * eccPrimeSquared) * aa * aa * aa * aa * aa/120)
 						+ 500000.0);
 
-				double UTMNorthing = (double)(k0 * (m + n * Math.Tan(latRad) *
+				double UTMNorthing = (k0 * (m + n * Math.Tan(latRad) *
 						(aa * aa/2 + (5 - t + 9 * c + 4 * c *c) * aa * aa * aa * aa/24 +
 						(61 - 58 * t + t * t + 600 * c - 330 * eccPrimeSquared) * aa * aa * aa * aa * aa * aa/720)));
 

@@ -243,12 +243,12 @@ namespace EXIFLib
                         // Each component is numerator divided by denominator, e.g. 30/1, 15/1,
                         // 4523/100 give 30, 15, 45.23. A zero denominator yields Infinity or NaN,
                         // not an exception, so it is not caught here.
-                        longituderational[0] = (double)lonr[0].Numerator / (double)lonr[0].Denominator;
-                        longituderational[1] = (double)lonr[1].Numerator / (double)lonr[1].Denominator;
-                        longituderational[2] = (double)lonr[2].Numerator / (double)lonr[2].Denominator;
-                        latituderational[0] = (double)latr[0].Numerator / (double)latr[0].Denominator;
-                        latituderational[1] = (double)latr[1].Numerator / (double)latr[1].Denominator;
-                        latituderational[2] = (double)latr[2].Numerator / (double)latr[2].Denominator;
+                        longituderational[0] = (double)lonr[0].Numerator / lonr[0].Denominator;
+                        longituderational[1] = (double)lonr[1].Numerator / lonr[1].Denominator;
+                        longituderational[2] = (double)lonr[2].Numerator / lonr[2].Denominator;
+                        latituderational[0] = (double)latr[0].Numerator / latr[0].Denominator;
+                        latituderational[1] = (double)latr[1].Numerator / latr[1].Denominator;
+                        latituderational[2] = (double)latr[2].Numerator / latr[2].Denominator;
                     }
                     else
                     {
@@ -350,10 +350,9 @@ namespace EXIFLib
             // Lese originale EXIF-Daten aus der Quelldatei
             ExifParser exparser = new ExifParser();
             IptcParser ipparser = new IptcParser();
-            FileStream srcStream = null;
 
             // Die Quelldatei bleibt während der Übertragung zum Lesen geöffnet
-            using (srcStream = new FileStream(fileNameSrc, FileMode.Open, FileAccess.Read, FileShare.Read))
+            using (FileStream srcStream = new FileStream(fileNameSrc, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 // Liest die vorhandenen EXIF-Daten der Quelldatei
                 ExifCollection ec = exparser.ParseFromImage(fileNameSrc);

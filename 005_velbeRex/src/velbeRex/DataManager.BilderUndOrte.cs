@@ -627,8 +627,7 @@ namespace velbeRex
                 nI++;
             }
             this.FireEventForCountChange();
-            IEnumerator<ImagePosition> ie = (IEnumerator<ImagePosition>)this._lstImagePathes.GetEnumerator();
-            return ie;
+            return this._lstImagePathes.GetEnumerator();
         }
 
         public Boolean FilterNurBilderMitKoordinaten
@@ -699,8 +698,7 @@ namespace velbeRex
                 nI++;
             }
             this.FireEventForCountChange();
-            IEnumerator<ImagePosition> ie = (IEnumerator<ImagePosition>)this._lstImagePathes.GetEnumerator();
-            return ie;
+            return this._lstImagePathes.GetEnumerator();
         }
 
         public IEnumerator<ImagePosition> EntferneFilter()
@@ -714,12 +712,12 @@ namespace velbeRex
                 if (ip.DateString.Equals("?"))
                     continue;
                 string tag = ip.DateString.Substring(0, 10);
-                if ((!this._lstBilddatum.Contains(tag)))
+                if (!this._lstBilddatum.Contains(tag))
                     this._lstBilddatum.Add(tag);
             }
             this._bFilterNurBilderMitKoordinaten = false;
             this.FireEventForCountChange();
-            IEnumerator<ImagePosition> ie = (IEnumerator<ImagePosition>)this._lstImagePathes.GetEnumerator();
+            IEnumerator<ImagePosition> ie = this._lstImagePathes.GetEnumerator();
             this._bFilter = false;
             return ie;
         }

@@ -82,12 +82,11 @@ namespace velbeRex
             this._fireEvents = fireEventsBefore;
             return bRueck;
         }
-        public Boolean GetCoordinate(DateTime dateIn, out Coordinates.Coordinate cordReturn)
+        public Boolean GetCoordinate(DateTime date, out Coordinates.Coordinate cordReturn)
         {
             Boolean bRueckgabe = false;
             cordReturn = null;
 
-            DateTime date = dateIn;
             DateTime dateNew = date;
             // This is a half-window in seconds. With 30: 30/2 = 15, 15 % 2 = 1, and (30 - 1) / 2 =
             // 14. The loop tries the exact time first, then -1 s, +1 s, -2 s, ... out to -14 s

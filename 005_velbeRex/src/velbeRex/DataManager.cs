@@ -148,8 +148,7 @@ namespace velbeRex
             {
                 // Enumerates the live list, so adding or removing places while it is in use
                 // invalidates the enumerator.
-                IEnumerator<Ortsdefinition> ie = (IEnumerator<Ortsdefinition>)this._lstOrte.GetEnumerator();
-                return ie;
+                return this._lstOrte.GetEnumerator();
             }
         }
 
@@ -250,7 +249,7 @@ namespace velbeRex
 
         private Boolean HasPrevImage
         {
-            get { return ((_idxArrImagesCurrent > 0)); }
+            get { return _idxArrImagesCurrent > 0; }
         }
 
         private Boolean HasNextCoordinate

@@ -21,7 +21,7 @@ namespace velbeRex {
 					System.Array dataArray = (System.Array)Data;
 					// Only the first 8 array items are shown; for 12 items the text is the first 8
 					// joined by ", " plus "...".
-					int n = Convert.ToInt32(Math.Min(dataArray.Length, 8));    // limit display length
+					int n = Math.Min(dataArray.Length, 8);    // limit display length
 					for (int i = 0; i < n; i++) {
 						ds += dataArray.GetValue(i).ToString();
 						if (i != (n - 1)) ds += ", ";

@@ -183,8 +183,8 @@ namespace velbeRex
                     // With the filter on, Prev and First stay enabled when more than one row
                     // exists; the index box shows the one-based row number, e.g. row 4 of 5 shows
                     // "5".
-                    _toolbarButtonPrev.Enabled = ((count > 0));
-                    _toolbarButtonFirst.Enabled = ((count > 0));
+                    _toolbarButtonPrev.Enabled = (count > 0);
+                    _toolbarButtonFirst.Enabled = (count > 0);
                     _toolBartextBoxAktuellerIndex.Text = (count + 1).ToString();
                     // Column 0 must parse as an integer position; a non-numeric cell would throw
                     // from Convert.ToInt32.

@@ -32,7 +32,7 @@ namespace velbeRex
             _nCurrentStepBildverzeichnisImportieren++;
             // Prozentanteil holen
             _percentageReachedBildverzeichnisImportieren 
-                = (int)(((double)_nCurrentStepBildverzeichnisImportieren / (double)_nCountStepsBildverzeichnisImportieren) * 100);
+                = (int)(((double)_nCurrentStepBildverzeichnisImportieren / _nCountStepsBildverzeichnisImportieren) * 100);
             // Anzeige aktualisieren
             _bildverzeichnisEinlesenService.ReportProgress(_percentageReachedBildverzeichnisImportieren);
 
@@ -86,8 +86,7 @@ namespace velbeRex
                 // a row can move the current cell and would otherwise trigger a coordinate jump
                 // for every imported point.
                 Detach_GridCoordinatesSelectionChange();
-                System.Windows.Forms.DataGridViewRowCollection list = _gridCoordinates.Rows;
-                list.Add(row.Row);
+                _gridCoordinates.Rows.Add(row.Row);
                 Attach_GridCoordinatesSelectionChange();
             }
         }
@@ -287,15 +286,13 @@ namespace velbeRex
                     // The row is only hidden, not removed, so grid row indexes used elsewhere stay
                     // valid.
                     _gridBilder.Rows[_gridBilder.CurrentCell.RowIndex].Visible = false;
-                    Thumbnail h = null;
                     foreach (Thumbnail th in _thumbView.Items)
                     {
-                        h = th;
-                        if (h.FilePath.Equals(aktpath))
+                        if (th.FilePath.Equals(aktpath))
                         {
-                            h.Image = null;
+                            th.Image = null;
                             // The thumbnail gets a placeholder image in place of the deleted one.
-                            h.Image = AtalaImage.FromBitmap(Properties.Resources.DeleteHS);
+                            th.Image = AtalaImage.FromBitmap(Properties.Resources.DeleteHS);
                             PositionImImageGridMarkieren("");
                             break;
                         }
@@ -431,7 +428,7 @@ namespace velbeRex
                     if (res == DialogResult.OK)
                     {
                         string picpath = _gridBilder.Rows[_gridBilder.CurrentCell.RowIndex].Cells[4].Value.ToString();
-                        string filename = Path.GetFileName(picpath); ;
+                        string filename = Path.GetFileName(picpath);
                         // The copy in the target folder is overwritten if it exists; GPS data and
                         // place name are then taken from the original and written into the copy,
                         // leaving the original unchanged.

@@ -212,7 +212,7 @@ namespace velbeRex
                     // Only rows with a coordinate report progress, but the divisor counts every
                     // grid row, e.g. row 3 of 12 gives 25. With no rows the loop never runs, so
                     // there is no division by zero.
-                    int progress = (int)(((double)number / (double)numberOfGridlines) * 100);
+                    int progress = (int)(((double)number / numberOfGridlines) * 100);
                     // ReportProgress raises GeoNamesServiceProgressChanged, which updates the
                     // progress display.
                     _geoNamesService.ReportProgress(progress);

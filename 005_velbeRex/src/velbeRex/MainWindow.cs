@@ -471,8 +471,7 @@ namespace velbeRex
                     if (dlgOrte.ShowDialog() == DialogResult.OK && _dataManager.AddOrt(new Ortsdefinition(dlgOrte.Ort, dlgOrte.UmkreisAsdouble, dlgOrte.Zentrum)))
                     {
                         string[] zeile = { dlgOrte.Ort, dlgOrte.Laengengrad, dlgOrte.Breitengrad, dlgOrte.Umkreis };
-                        DataGridViewRowCollection rows = _gridOrte.Rows;
-                        rows.Add(zeile);
+                        _gridOrte.Rows.Add(zeile);
                         KoordinatenOrteAbgleich();
                         ShowCurrentPosition(true);
                         this.Dirty = true;
@@ -485,8 +484,7 @@ namespace velbeRex
                 if (dlgOrte.ShowDialog() == DialogResult.OK && _dataManager.AddOrt(new Ortsdefinition(dlgOrte.Ort, dlgOrte.UmkreisAsdouble, dlgOrte.Zentrum)))
                 {
                     string[] zeile = { dlgOrte.Ort, dlgOrte.Laengengrad, dlgOrte.Breitengrad, dlgOrte.Umkreis };
-                    DataGridViewRowCollection rows = _gridOrte.Rows;
-                    rows.Add(zeile);
+                    _gridOrte.Rows.Add(zeile);
                     KoordinatenOrteAbgleich();
                     ShowCurrentPosition(true);
                     this.Dirty = true;
@@ -634,8 +632,7 @@ namespace velbeRex
             _longitudeForMap = longitude;
             // Spaces become dashes, presumably for use in the map text.
             _textForMap = message.Replace(' ', '-');
-            Coordinates.Coordinate tmp = new Coordinates.Coordinate(Util.String2Double(latitude), Util.String2Double(longitude));
-            OrteZuKoordinateAnzeigen(tmp);
+            OrteZuKoordinateAnzeigen(new Coordinates.Coordinate(Util.String2Double(latitude), Util.String2Double(longitude)));
         }
 
         private void OrteZuKoordinateAnzeigen(Coordinates.Coordinate cord)
@@ -860,9 +857,8 @@ namespace velbeRex
             Detach_ThumbviewSelectedIndexChange();
 
             FileInfo fi = new FileInfo(pfad);
-            _rowImage = new RowImage((position).ToString(), fi.Name, date, "nein", pfad);
-            DataGridViewRowCollection rows = _gridBilder.Rows;
-            rows.Add(_rowImage.Row);
+            _rowImage = new RowImage(position.ToString(), fi.Name, date, "nein", pfad);
+            _gridBilder.Rows.Add(_rowImage.Row);
 
             // Thumbview erstellen
             AddThumbThreadSafe(pfad, (position + 1).ToString());

@@ -218,10 +218,9 @@ namespace velbeRex
 			// two uppercase hex digits. For example, "$AB*" gives 03. A character above 255 makes
 			// Convert.ToByte throw.
 			int iSum = 0;
-			string buf = sentence;
-			for (int i = 0; i < buf.Length; i++)
+			for (int i = 0; i < sentence.Length; i++)
 			{
-				switch (buf[i])
+				switch (sentence[i])
 				{
 					case '$':
 						break;
@@ -230,11 +229,11 @@ namespace velbeRex
 					default:
 						if (iSum == 0)
 						{
-							iSum = Convert.ToByte(buf[i]);
+							iSum = Convert.ToByte(sentence[i]);
 						}
 						else
 						{
-							iSum ^= Convert.ToByte(buf[i]);
+							iSum ^= Convert.ToByte(sentence[i]);
 						}
 						break;
 				}

@@ -236,8 +236,7 @@ namespace com.mivenia.metadata
                 threadChkOut.Join();
                 _activeProcess.Dispose();
                 // copy results
-                var s = _stdOut + _stdErr;
-                return s;
+                return _stdOut + _stdErr;
             }
         }
         #endregion

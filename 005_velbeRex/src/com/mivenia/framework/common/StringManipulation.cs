@@ -65,8 +65,7 @@ namespace com.mivenia.framework.common
             {
                 // Hour and minute are not zero-padded: 9:05 becomes "9:5". The date part follows
                 // the current culture's short date pattern.
-                String datum = dt.ToShortDateString() + " " + dt.Hour + ":" + dt.Minute;
-                return datum;
+                return dt.ToShortDateString() + " " + dt.Hour + ":" + dt.Minute;
             }
         }
 
