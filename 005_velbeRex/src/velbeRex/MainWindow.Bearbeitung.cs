@@ -556,7 +556,7 @@ namespace velbeRex
             int iIndexAlt = 0, iIndexNeu = 0;
             try
             {
-                if (_tabControl.SelectedIndex == 0)
+                if (AktuellerReiter == Tabpages.Bild)
                 {
                     if (_bFilter)
                     {
@@ -603,7 +603,7 @@ namespace velbeRex
                         }
                     }
                 }
-                if (_tabControl.SelectedIndex == 1)
+                if (AktuellerReiter == Tabpages.Karte)
                 {
                     iIndexAlt = _dataManager.ActiveIndexCoordinates;
                     // On the coordinate tab the typed value is used unchanged as the coordinate
