@@ -42,7 +42,7 @@ namespace velbeRex
         /* Zuordnungen Datum - Koordinate - Track*/
         Dictionary<string, Coordinates.Coordinate> _mapCoord2Date = new Dictionary<string, Coordinates.Coordinate>();
         /// <summary>
-        /// Despite its name, this maps each coordinate to the name of the track it was added under.
+        /// Maps each coordinate to the name of the track it was added under.
         /// </summary>
         Dictionary<Coordinates.Coordinate, string> _mapTrack2Coordinate = new Dictionary<Coordinates.Coordinate, string>();
         /// <summary>
