@@ -20,11 +20,10 @@ namespace velbeRex.Tests
             Assert.True(north);
             Assert.False(east);
 
-            // Only "N" and "E" count as north and east; equal coordinates are one key.
+            // Only "N" and "E" count as north and east.
             var s = new Coordinate();
             s.SetDM_FromString("47", "30.6", "N", "8", "15", "W");
             Assert.Equal(c, s);
-            Assert.Single(new System.Collections.Generic.HashSet<Coordinate> { c, s });
             s.SetDM_FromString("47", "30.6", "n", "8", "15", "W");
             Assert.NotEqual(c, s);
         }

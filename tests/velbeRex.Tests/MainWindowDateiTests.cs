@@ -481,23 +481,29 @@ public class MainWindowDateiTests
     {
         using (Fenster f = new Fenster())
         {
-            Importiere(f, Gpx(Fenster.NeuerOrdner(), "47.5 8.25 2014-05-01T10:00:00Z", "47.51 8.25 2014-05-01T10:01:00Z"));
-            Antworte<DlgTrackWahl>(d =>
+            string ordner = Fenster.NeuerOrdner();
+            // A place at a point that the track also holds stays in its own track.
+            f.Rufe("ReadOrtsdefinitionsFile", Datei(ordner, "orte.pod", "Hof|8.25|47.5|500"));
+            Importiere(f, Gpx(ordner, "47.5 8.25 2014-05-01T10:00:00Z", "47.51 8.25 2014-05-01T10:01:00Z"));
+            foreach (string[] erwartet in new[] { new[] { "track.gpx", "2 Koordinaten", "1 km" }, new[] { "Ortsdefinitionen", "1 Koordinaten", "0 m" } })
             {
-                Ctl<ListBox>(d, "_lstAuswahl").SelectedItem = "track.gpx";
-                Ctl<CheckBox>(d, "_chkKartendarstellung").Checked = false;
-            });
-            f.Klick("_mnuAnsichtzeigeTrack");
-            DlgTrackView view = Application.OpenForms.OfType<DlgTrackView>().Single();
-            try
-            {
-                Func<string, string> text = n => ((ToolStripItem)typeof(DlgTrackView).GetField(n, Privat).GetValue(view)).Text;
-                Fenster.Warte(() => text("_sbKilometer") == "1 km");
-                Assert.Equal(new[] { "track.gpx", "2 Koordinaten" }, new[] { text("_sbDatei"), text("_sbAnzahl") });
-            }
-            finally
-            {
-                view.Close();
+                Antworte<DlgTrackWahl>(d =>
+                {
+                    Ctl<ListBox>(d, "_lstAuswahl").SelectedItem = erwartet[0];
+                    Ctl<CheckBox>(d, "_chkKartendarstellung").Checked = false;
+                });
+                f.Klick("_mnuAnsichtzeigeTrack");
+                DlgTrackView view = Application.OpenForms.OfType<DlgTrackView>().Single();
+                try
+                {
+                    Func<string, string> text = n => ((ToolStripItem)typeof(DlgTrackView).GetField(n, Privat).GetValue(view)).Text;
+                    Fenster.Warte(() => text("_sbKilometer") == erwartet[2]);
+                    Assert.Equal(erwartet, new[] { text("_sbDatei"), text("_sbAnzahl"), text("_sbKilometer") });
+                }
+                finally
+                {
+                    view.Close();
+                }
             }
         }
     }

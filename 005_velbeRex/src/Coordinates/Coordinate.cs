@@ -374,10 +374,11 @@ namespace Coordinates {
 		}
 
 		/// <summary>
-		/// The hash is built from the same rounded values that Equals compares.
+		/// The hash stays the base identity hash, although Equals compares rounded values: each
+		/// point keeps its own entry in the track map, and so its own track.
 		/// </summary>
 		public override int GetHashCode() {
-			return decimal.Round(Convert.ToDecimal(_latitude), 4).GetHashCode() ^ decimal.Round(Convert.ToDecimal(_longitude), 4).GetHashCode();
+			return base.GetHashCode();
 		}
 
 		/// <summary>
